@@ -1,0 +1,85 @@
+using System;
+using System.Threading.Tasks;
+using ObriMex.Models;
+using ObriMex.Services;
+
+namespace ObriMex.Managers
+{
+    public abstract class BaseManager
+    {
+        protected readonly ICacheManager cacheManager;
+
+        protected BaseManager(ICacheManager cacheManager)
+        {
+            this.cacheManager = cacheManager;
+        }
+
+        public virtual async Task<Result<T>> GetFromCacheAsync<T>(Func<Task<T>> serviceCall, Func<Result<T>, Exception, Task> onUpdate, ServiceRequest serviceRequest = ServiceRequest.Always)
+            where T : EntityBase
+        {
+            var cachedData = await cacheManager.GetCacheAsync<T>();
+
+            var result = new Result<T>(default(T));
+
+            if (cachedData != null)
+            {
+                result = new Result<T>(cachedData.Object, cachedData.Updated);
+            }
+
+            ManagerServiceRequest(serviceCall, onUpdate, result, serviceRequest);
+
+            return await Task.FromResult(result);
+        }
+
+        private void ManagerServiceRequest<T>(Func<Task<T>> serviceCall, Func<Result<T>, Exception, Task> onUpdate, Result<T> cachedData, ServiceRequest serviceRequest) where T : EntityBase
+        {
+            switch (serviceRequest)
+            {
+                case ServiceRequest.Always:
+                {
+                    GetFromService(serviceCall, onUpdate, cachedData);
+                    break;
+                }
+                case ServiceRequest.Daily:
+                {
+                    if (null == cachedData.Data || (cachedData.Data != null && cachedData.LastModification.Date != DateTime.Now.Date))
+                    {
+                        GetFromService(serviceCall, onUpdate, cachedData);
+                    }
+                    break;
+                }
+                case ServiceRequest.Monthly:
+                {
+                    if (cachedData.LastModification.Date > DateTime.Now.Date && (cachedData.LastModification.Date.Month != DateTime.Now.Date.Month))
+                    {
+                        GetFromService(serviceCall, onUpdate, cachedData);
+                    }
+                    break;
+                }
+                
+             }
+        }
+
+        public virtual void GetFromService<T>(Func<Task<T>> serviceCall, Func<Result<T>, Exception, Task> onUpdate, Result<T> cachedData) where T : EntityBase
+        {
+            Task.Run(async () =>
+            {
+                try
+                {
+                    var result = await serviceCall();
+
+                    if (result != null)
+                    {
+                        await cacheManager.AddOrUpdateCacheAsync(result);
+                    }
+
+                    await onUpdate(new Result<T>(result), null);
+                }
+                catch (Exception e)
+                {
+                    await onUpdate(cachedData, e);
+                }
+            });
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using ObriMex.Models;
+using System.Threading.Tasks;
+
+namespace ObriMex.Managers
+{   
+    public interface ICacheManager
+    {
+        /// <summary>
+        /// Reads require EntityBase types, while writes accept any T.
+        /// </summary>
+        Task<CacheResponse<T>> GetCacheAsync<T>() where T : EntityBase;
+        Task AddOrUpdateCacheAsync<T>(T entity);
+        Task Clean();
+    }
+}

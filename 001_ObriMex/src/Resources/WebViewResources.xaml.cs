@@ -1,0 +1,19 @@
+using ObriMex.Customizations;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace ObriMex.Resources
+{
+	[XamlFilePath("Resources/WebViewResources.xaml")]
+	public partial class WebViewResources : ResourceDictionary
+	{
+		/// <summary>
+		/// Loads the styles declared in WebViewResources.xaml; the dictionary stays empty until
+		/// InitializeComponent runs.
+		/// </summary>
+		public WebViewResources()
+		{
+			InitializeComponent();
+		}
+	}
+}

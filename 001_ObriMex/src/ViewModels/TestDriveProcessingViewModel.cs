@@ -1,0 +1,18 @@
+using Xamarin.Forms;
+
+namespace ObriMex.ViewModels
+{
+    public class TestDriveProcessingViewModel : BaseViewModel
+    {
+        /// <summary>
+        /// Shows busy at once so the button cannot be tapped again during navigation.
+        /// </summary>
+        public IAsyncCommand NavigateHomeCommand =>
+            new AsyncCommand(() => TryExecute(() =>
+            {
+                IsBusy = true;
+
+                return navigationService.NavigateToAsync<MainViewModel>(animated: false);
+            }));
+    }
+}
