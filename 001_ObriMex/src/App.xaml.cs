@@ -1,11 +1,7 @@
-using FFImageLoading.Forms;
-using ObriMex.Helpers;
 using ObriMex.Managers;
 using ObriMex.Models;
 using ObriMex.ViewModels;
 using Newtonsoft.Json;
-using Plugin.Settings;
-using Plugin.Settings.Abstractions;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 

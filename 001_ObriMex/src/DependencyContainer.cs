@@ -234,12 +234,12 @@ namespace ObriMex
         /// satisfy a lookup by its interface. Splat's GetService returns null for an unregistered
         /// type.
         /// </summary>
-        public static T Resolve<T>() => Locator.CurrentMutable.GetService<T>();
+        public static T Resolve<T>() => Locator.Current.GetService<T>();
 
         /// <summary>
         /// Non-generic lookup for callers that only hold a Type, such as screen models chosen at
         /// runtime. The type must match the one the screen model was registered under.
         /// </summary>
-        public static object Resolve(Type viewModelType) => Locator.CurrentMutable.GetService(viewModelType);
+        public static object Resolve(Type viewModelType) => Locator.Current.GetService(viewModelType);
     }
 }

@@ -19,6 +19,7 @@ namespace ObriMex.Droid
             DependencyContainer.RegisterConstant<IDeviceInfo>(new DeviceInfo());
             DependencyContainer.RegisterConstant<IStatusBar>(new StatusBar());
             DependencyContainer.RegisterConstant<IApplicationService>(new ApplicationService());
+            DependencyContainer.RegisterConstant<IPushNotifications>(new PushNotifications.PushNotifications());
             DependencyContainer.Initialize();
         }
     }

@@ -52,12 +52,18 @@ namespace ObriMex.Droid
             AnimationViewRenderer.Init();
             CarouselView.FormsPlugin.Android.CarouselViewRenderer.Init();
 
-            AndroidDependencyContainer.RegisterDependencies();
-
             SetDeviceInfo();
 
+            AndroidDependencyContainer.RegisterDependencies();
+
+            // A token that Firebase handed out before the dependencies existed is saved now.
+            var pushNotifications = DependencyContainer.Resolve<IPushNotifications>();
+            if (pushNotifications.IsValidToken())
+                DependencyContainer.Resolve<Managers.IPushNotificationsTokenManager>().SaveAndRegisterToken(pushNotifications.GetToken());
+
             // App must be built after Forms.Init, the plugin renderers and dependency
-            // registration, and after SetDeviceInfo has filled the static screen and app details.
+            // registration; SetDeviceInfo fills the static screen and app details before the
+            // dependencies that read them are built.
             LoadApplication(new App(pushNotificationParameter));
 
             Window.SetSoftInputMode(SoftInput.AdjustResize);
@@ -96,7 +102,7 @@ namespace ObriMex.Droid
                 {
                     // Runs on a worker thread and is not awaited, so OnResume returns at once and
                     // any exception stays inside the task.
-                    Task.Run(async () => await App.HandlePushNotification(openFromStatusBar: true, pushNotificationParameter: pushNotificationParameter));
+                    Task.Run(async () => await App.HandlePushNotification(true, pushNotificationParameter));
                 }
 
                 newIntent = false;

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using ObriMex.Helpers;
-using ObriMex.Helpers.Constants.BannersCodes;
 using ObriMex.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -10,8 +10,8 @@ namespace ObriMex.Customizations
     {
         public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(ButtonContainer), null, BindingMode.OneWay);
         public static readonly BindableProperty CommandParameterProperty = BindableProperty.Create(nameof(CommandParameter), typeof(object), typeof(ButtonContainer), null, BindingMode.OneWay);
-        public static readonly BindableProperty BackgroundSelectedProperty = BindableProperty.Create(nameof(BackgroundSelected), typeof(Color), typeof(SelectionBox), Color.White, BindingMode.OneWay);
-        public static readonly BindableProperty BackgroundUnselectedProperty = BindableProperty.Create(nameof(BackgroundUnselected), typeof(Color), typeof(SelectionBox), Color.White, BindingMode.OneWay);
+        public static readonly BindableProperty BackgroundSelectedProperty = BindableProperty.Create(nameof(BackgroundSelected), typeof(Color), typeof(ButtonContainer), Color.White, BindingMode.OneWay);
+        public static readonly BindableProperty BackgroundUnselectedProperty = BindableProperty.Create(nameof(BackgroundUnselected), typeof(Color), typeof(ButtonContainer), Color.White, BindingMode.OneWay);
         public static readonly BindableProperty SelectedProperty = BindableProperty.Create(nameof(Selected), typeof(bool), typeof(ButtonContainer), false, BindingMode.OneWay, null, SelectedPropertyChanged);
         public static readonly BindableProperty AnimationProperty = BindableProperty.Create(nameof(Animation), typeof(bool), typeof(ButtonContainer), false, BindingMode.OneWay);
 

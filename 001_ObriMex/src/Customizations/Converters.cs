@@ -74,4 +74,61 @@ namespace ObriMex.Customizations
         }
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => throw new NotSupportedException();
     }
+
+    public class IsNullConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => value == null;
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => throw new NotSupportedException();
+    }
+
+    /// <summary>
+    /// True for null, empty or whitespace text. Unlike NullOrEmptyConverter, which gives back
+    /// display text, this one gives a bool for IsVisible bindings.
+    /// </summary>
+    public class IsNullOrEmptyConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => string.IsNullOrWhiteSpace(value?.ToString());
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => throw new NotSupportedException();
+    }
+
+    public class DoubleAbsConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => Math.Abs(System.Convert.ToDouble(value));
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => throw new NotSupportedException();
+    }
+
+    /// <summary>
+    /// True when the value is a sequence with at least one item; false for null.
+    /// </summary>
+    public class EnumerableHasItemsConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => value is System.Collections.IEnumerable items && items.GetEnumerator().MoveNext();
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => throw new NotSupportedException();
+    }
+
+    /// <summary>
+    /// How many characters are left of Max for the text given, never below zero.
+    /// </summary>
+    public class RemainingCharactersConverter : IValueConverter
+    {
+        public int Max { get; set; }
+
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture) => Math.Max(0, Max - (value?.ToString().Length ?? 0));
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => throw new NotSupportedException();
+    }
+
+    /// <summary>
+    /// True when the text is longer than the length given as parameter (0 when there is none),
+    /// e.g. "500MB" with "0" gives true and null or "" gives false.
+    /// </summary>
+    public class GraterLengthToBoolConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            int.TryParse(parameter?.ToString(), out int length);
+            return (value?.ToString().Length ?? 0) > length;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => throw new NotSupportedException();
+    }
 }

@@ -1,4 +1,6 @@
 namespace ObriMex.Customizations {
+    // Compiled: the runtime XAML reader cannot set RoundedBox.CornerRadius (it hides BoxView's).
+    [global::Xamarin.Forms.Xaml.XamlCompilation(global::Xamarin.Forms.Xaml.XamlCompilationOptions.Compile)]
     public partial class Menu : global::Xamarin.Forms.StackLayout {
         
         public Menu() {

@@ -1,3 +1,4 @@
+using System.Windows.Input;
 using ObriMex.Models;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

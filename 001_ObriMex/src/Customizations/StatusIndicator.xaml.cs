@@ -1,4 +1,3 @@
-using ObriMex.Validations;
 using System;
 using System.Threading.Tasks;
 using System.Windows.Input;

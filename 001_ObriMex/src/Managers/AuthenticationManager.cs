@@ -1,6 +1,5 @@
 using ObriMex.Models;
 using ObriMex.Repositories;
-using ObriMex.Resources.Texts;
 using ObriMex.Services;
 using ObriMex.Utils;
 using ObriMex.ViewModels;

@@ -14,10 +14,10 @@ namespace ObriMex.Managers
             this.cacheManager = cacheManager;
         }
 
-        public virtual async Task<Result<T>> GetFromCacheAsync<T>(Func<Task<T>> serviceCall, Func<Result<T>, Exception, Task> onUpdate, ServiceRequest serviceRequest = ServiceRequest.Always)
+        public virtual async Task<Result<T>> GetFromCacheAsync<T>(Func<Task<T>> serviceCall, Func<Result<T>, Exception, Task> onUpdate, ServiceRequest serviceRequest = ServiceRequest.Always, string cacheKey = null)
             where T : EntityBase
         {
-            var cachedData = await cacheManager.GetCacheAsync<T>();
+            var cachedData = await cacheManager.GetCacheAsync<T>(cacheKey);
 
             var result = new Result<T>(default(T));
 
@@ -26,25 +26,25 @@ namespace ObriMex.Managers
                 result = new Result<T>(cachedData.Object, cachedData.Updated);
             }
 
-            ManagerServiceRequest(serviceCall, onUpdate, result, serviceRequest);
+            ManagerServiceRequest(serviceCall, onUpdate, result, serviceRequest, cacheKey);
 
             return await Task.FromResult(result);
         }
 
-        private void ManagerServiceRequest<T>(Func<Task<T>> serviceCall, Func<Result<T>, Exception, Task> onUpdate, Result<T> cachedData, ServiceRequest serviceRequest) where T : EntityBase
+        private void ManagerServiceRequest<T>(Func<Task<T>> serviceCall, Func<Result<T>, Exception, Task> onUpdate, Result<T> cachedData, ServiceRequest serviceRequest, string cacheKey) where T : EntityBase
         {
             switch (serviceRequest)
             {
                 case ServiceRequest.Always:
                 {
-                    GetFromService(serviceCall, onUpdate, cachedData);
+                    GetFromService(serviceCall, onUpdate, cachedData, cacheKey);
                     break;
                 }
                 case ServiceRequest.Daily:
                 {
                     if (null == cachedData.Data || (cachedData.Data != null && cachedData.LastModification.Date != DateTime.Now.Date))
                     {
-                        GetFromService(serviceCall, onUpdate, cachedData);
+                        GetFromService(serviceCall, onUpdate, cachedData, cacheKey);
                     }
                     break;
                 }
@@ -52,7 +52,7 @@ namespace ObriMex.Managers
                 {
                     if (cachedData.LastModification.Date > DateTime.Now.Date && (cachedData.LastModification.Date.Month != DateTime.Now.Date.Month))
                     {
-                        GetFromService(serviceCall, onUpdate, cachedData);
+                        GetFromService(serviceCall, onUpdate, cachedData, cacheKey);
                     }
                     break;
                 }
@@ -60,7 +60,7 @@ namespace ObriMex.Managers
              }
         }
 
-        public virtual void GetFromService<T>(Func<Task<T>> serviceCall, Func<Result<T>, Exception, Task> onUpdate, Result<T> cachedData) where T : EntityBase
+        public virtual void GetFromService<T>(Func<Task<T>> serviceCall, Func<Result<T>, Exception, Task> onUpdate, Result<T> cachedData, string cacheKey = null) where T : EntityBase
         {
             Task.Run(async () =>
             {
@@ -70,7 +70,7 @@ namespace ObriMex.Managers
 
                     if (result != null)
                     {
-                        await cacheManager.AddOrUpdateCacheAsync(result);
+                        await cacheManager.AddOrUpdateCacheAsync(result, cacheKey);
                     }
 
                     await onUpdate(new Result<T>(result), null);

@@ -8,8 +8,8 @@ namespace ObriMex.Managers
         /// <summary>
         /// Reads require EntityBase types, while writes accept any T.
         /// </summary>
-        Task<CacheResponse<T>> GetCacheAsync<T>() where T : EntityBase;
-        Task AddOrUpdateCacheAsync<T>(T entity);
+        Task<CacheResponse<T>> GetCacheAsync<T>(string key = null) where T : EntityBase;
+        Task AddOrUpdateCacheAsync<T>(T entity, string key = null);
         Task Clean();
     }
 }

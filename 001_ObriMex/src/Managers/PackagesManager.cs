@@ -32,7 +32,7 @@ namespace ObriMex.Managers
 			// The package code must be non-blank. It is checked after the number, so a bad number
 			// is reported first.
 			Validator.Check(!string.IsNullOrWhiteSpace(packageCode), "Nombre de paquete inválido.");
-			return await GetFromCacheAsync(() => packagesService.GetPackageAsync(mobilePhone, packageCode), onUpdate, ServiceRequest.Always);
+			return await GetFromCacheAsync(() => packagesService.GetPackageAsync(mobilePhone, packageCode), onUpdate, ServiceRequest.Always, packageCode);
 		}
 
 		public async Task BuyPackageAsync(string mobilePhone, string packageCode)

@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using ObriMex.Resources.Texts;
 using ObriMex.Services;
 using ObriMex.Utils;
 

@@ -11,5 +11,9 @@ namespace ObriMex.Models
         [JsonProperty("ViewModel")]
         public string Type { get; set; }
         public string Param { get; set; }
+        /// <summary>
+        /// Full name of the type that Param is read as; without it Param is passed as text.
+        /// </summary>
+        public string ParamType { get; set; }
     }
 }

@@ -70,9 +70,9 @@ namespace ObriMex.Repositories
             {
                 deleted = await this.database.DeleteAll();
             }
-            while (count < 3 && !deleted);
+            while (++count < 3 && !deleted);
 
-            if (count >= 3) throw new RepositoryException("No pudimos guardar tu información. Verificá que tengas almacenamiento disponible.");
+            if (!deleted) throw new RepositoryException("No pudimos guardar tu información. Verificá que tengas almacenamiento disponible.");
         }
 
 

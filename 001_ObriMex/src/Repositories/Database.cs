@@ -28,18 +28,14 @@ namespace ObriMex.Repositories
         }
 
         /// <summary>
-        /// Table creation runs on a background task that is not awaited. The constructor can
-        /// therefore return before the table for T exists.
+        /// The table for T exists once the constructor returns.
         /// </summary>
         private void InitDatabase()
         {
             // When no connection is available, table creation is skipped.
             if (this.database == null) return;
 
-            Task.Run(async () =>
-            {
-                await database.CreateTableAsync<T>();
-            });
+            database.CreateTableAsync<T>().GetAwaiter().GetResult();
         }
 
         public async Task<int> Delete(T item)

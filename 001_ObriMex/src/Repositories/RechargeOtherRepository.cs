@@ -52,9 +52,9 @@ namespace ObriMex.Repositories
 			{
 				deleted = await this.database.DeleteAll();
 			}
-			while (count < 3 && !deleted);
+			while (++count < 3 && !deleted);
 
-			if (count >= 3)
+			if (!deleted)
 				throw new RepositoryException("No pudimos guardar tu información. Verificá que tengas almacenamiento disponible.");
 		}
 	}

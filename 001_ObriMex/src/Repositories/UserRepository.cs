@@ -42,9 +42,9 @@ namespace ObriMex.Repositories
                 // The loop keeps calling Delete until Delete reports zero rows.
                 deleted = await this.database.Delete(user) == 0;
             }
-            while (count < 3 && !deleted);
+            while (++count < 3 && !deleted);
 
-            if (count >= 3) throw new RepositoryException("No pudimos guardar tu información. Verificá que tengas almacenamiento disponible.");
+            if (!deleted) throw new RepositoryException("No pudimos guardar tu información. Verificá que tengas almacenamiento disponible.");
         }
 
         /// <summary>

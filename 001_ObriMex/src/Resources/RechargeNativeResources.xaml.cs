@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ObriMex.Resources
 {
-	[XamlFilePath("Resources/RechargeNativeResources.xaml")]
 	public partial class RechargeNativeResources : ResourceDictionary
 	{
 		/// <summary>

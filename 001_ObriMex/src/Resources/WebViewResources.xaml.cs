@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ObriMex.Resources
 {
-	[XamlFilePath("Resources/WebViewResources.xaml")]
 	public partial class WebViewResources : ResourceDictionary
 	{
 		/// <summary>

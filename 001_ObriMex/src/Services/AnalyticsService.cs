@@ -34,8 +34,7 @@ namespace ObriMex.Services
             Plugin.GoogleAnalytics.GoogleAnalytics.Current.InitTracker();
 
             this.tracker = Plugin.GoogleAnalytics.GoogleAnalytics.Current.Tracker;
-            // Both dimensions are taken from App.ScreenWidth.
-            this.tracker.AppScreen = new Dimensions(App.ScreenWidth, App.ScreenWidth);
+            this.tracker.AppScreen = new Dimensions(App.ScreenWidth, App.ScreenHeight);
             // The user id is set again before every send in TryExecute, so a login or logout after
             // construction is still reported; null while nobody is signed in.
             this.tracker.UserId = this.CurrentUser?.MobilePhone;

@@ -31,8 +31,8 @@ namespace ObriMex.Services
         /// Popups are shown over the current page and closed with PopPopupAsync, not
         /// NavigateBackAsync.
         /// </summary>
-        Task NavigateToPopupAsync<TViewModel>(bool animate) where TViewModel : BaseViewModel;
-        Task NavigateToPopupAsync<TViewModel>(object parameter, bool animate) where TViewModel : BaseViewModel;
+        Task NavigateToPopupAsync<TViewModel>(bool animate = true) where TViewModel : BaseViewModel;
+        Task NavigateToPopupAsync<TViewModel>(object parameter, bool animate = true) where TViewModel : BaseViewModel;
 
         Task NavigateBackAsync();
         Task RemoveLastFromBackStackAsync();

@@ -20,12 +20,12 @@ namespace ObriMex.Services
         /// </summary>
         private static bool openingMaintenance;
 
-        public Task NavigateToPopupAsync<TViewModel>(bool animate) where TViewModel : BaseViewModel
+        public Task NavigateToPopupAsync<TViewModel>(bool animate = true) where TViewModel : BaseViewModel
         {
             return NavigateToPopupAsync<TViewModel>(null, animate);
         }
 
-        public Task NavigateToPopupAsync<TViewModel>(object parameter, bool animate) where TViewModel : BaseViewModel
+        public Task NavigateToPopupAsync<TViewModel>(object parameter, bool animate = true) where TViewModel : BaseViewModel
         {
             // The page is built on a worker thread and only shown on the main thread. The returned
             // task completes once the show is queued, not when the popup is visible.

@@ -7,12 +7,23 @@ namespace ObriMex.Utils
     /// </summary>
     public class AppSettings_Release : AppSettings_Staging, ISettings
     {
-        public override string Host => "https://services.telco.example";
+        /// <summary>
+        /// The one place that reads the environment: OBRIMEX_SERVER (e.g. http://127.0.0.1:5080, the
+        /// stand-in backend in stubs/Server) replaces scheme, host and port of every endpoint, both
+        /// the BaseUrl ones and {Host}/obrimex.config.json; OBRIMEX_TOKEN_KEY (Base64) replaces the
+        /// placeholder token key. Unset or blank, nothing changes.
+        /// </summary>
+        private static string Env(string name) =>
+            string.IsNullOrWhiteSpace(System.Environment.GetEnvironmentVariable(name)) ? null : System.Environment.GetEnvironmentVariable(name).Trim();
+
+        public override string Host => Env("OBRIMEX_SERVER")?.TrimEnd('/') ?? "https://services.telco.example";
+
+        public override string BaseUrl => Env("OBRIMEX_SERVER")?.TrimEnd('/') ?? base.BaseUrl;
 
         public override AuthorizationData Authorization => new AuthorizationData
         {
             HttpHeaderKey = "Authentication-Token",
-            TokenKey = "YOUR_RELEASE_TOKEN_KEY"
+            TokenKey = Env("OBRIMEX_TOKEN_KEY") ?? "YOUR_RELEASE_TOKEN_KEY"
         };
 
         /// <summary>

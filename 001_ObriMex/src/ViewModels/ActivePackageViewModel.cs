@@ -1,11 +1,10 @@
-using ObriMex.Extensions;
 using ObriMex.Managers;
+using System.Windows.Input;
 using ObriMex.Services;
 using ObriMex.Utils;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using static ObriMex.Populate.Constants;
 
 namespace ObriMex.ViewModels
 {
@@ -87,7 +86,7 @@ namespace ObriMex.ViewModels
         {
             Task exceptionHandling(Exception ex)
             {
-                return navigationService.NavigateToPopupAsync<BuyPackageErrorViewModel>(withLoading: true);
+                return navigationService.NavigateToPopupAsync<BuyPackageErrorViewModel>(animate: true);
             }
 
             return TryExecuteBusy(async () =>
@@ -99,7 +98,7 @@ namespace ObriMex.ViewModels
                     packagesManager.BuySubscriptionPackageAsync(authenticationManager.AuthenticatedUser.MobilePhone, nextPackage)
                 );
 
-                await navigationService.NavigateToPopupAsync<BuyPackageProcessingViewModel>(withLoading: true);
+                await navigationService.NavigateToPopupAsync<BuyPackageProcessingViewModel>(animate: true);
             }, 
             exceptionHandling);
         }

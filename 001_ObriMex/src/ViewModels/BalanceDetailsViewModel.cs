@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Input;
 using System.Threading.Tasks;
 using ObriMex.Models;
 using ObriMex.Managers;
@@ -175,15 +176,15 @@ namespace ObriMex.ViewModels
 
         private Task GoToRecharge() => TryExecute(async () =>
         {
-            await analyticsService.TrackEventAsync(request: this, uiAction: UIAction.Click, description: "Recargar");
-            await navigationService.NavigateToAsync<RechargeMenuViewModel>(animated: false);
+            await analyticsService.TrackEventAsync(viewModel: this, action: UIAction.Click, element: "Recargar");
+            await navigationService.NavigateToAsync<RechargeMenuViewModel>(isRoot: false);
         });
 
         private Task GoToPackagesAsync() =>
             TryExecute(async () =>
             {
-                await Task.WhenAll(analyticsService.TrackEventAsync(request: this, uiAction: UIAction.Click, description: "Comprar Paquetes"),
-                navigationService.NavigateToAsync<PackagesViewModel>(animated: false));
+                await Task.WhenAll(analyticsService.TrackEventAsync(viewModel: this, action: UIAction.Click, element: "Comprar Paquetes"),
+                navigationService.NavigateToAsync<PackagesViewModel>(isRoot: false));
             });
 
         public IAsyncCommand GoToRechargeCommand => new AsyncCommand(GoToRecharge);

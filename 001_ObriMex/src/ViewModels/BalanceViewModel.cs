@@ -1,10 +1,12 @@
 using System;
+using System.Windows.Input;
 using System.Globalization;
 using System.Linq;
 using System.Threading.Tasks;
 using ObriMex.Customizations;
 using ObriMex.Managers;
 using ObriMex.Models;
+using Balance = ObriMex.Models.Balance;
 using ObriMex.Services;
 using ObriMex.Utils;
 using Xamarin.Forms;
@@ -175,7 +177,7 @@ namespace ObriMex.ViewModels
             {
                 //handle exceptions while loading
                 ManageNotResultFromService();
-                return null;
+                return Task.CompletedTask;
             });
         }
 
@@ -209,7 +211,7 @@ namespace ObriMex.ViewModels
             {
                 //handle exceptions while loading
                 ManageNotResultFromService();
-                return null;
+                return Task.CompletedTask;
             });
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Input;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Web;
@@ -99,7 +100,7 @@ namespace ObriMex.ViewModels
         ex =>
         {//handle exceptions while loading
             //Do nothing with errors while refreshing banners. They are not shown i UI, just log the exception
-            return null;
+            return Task.CompletedTask;
         });
     }
 
@@ -128,7 +129,7 @@ namespace ObriMex.ViewModels
         ex =>
         {//handle exceptions while loading
             //Do nothing with errors while refreshing banners. They are not shown i UI, just log the exception
-            return null;
+            return Task.CompletedTask;
         });
     }
 }

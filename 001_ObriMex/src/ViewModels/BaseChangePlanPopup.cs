@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Input;
 using System.Threading.Tasks;
 using ObriMex.Managers;
 using ObriMex.Models;
@@ -85,12 +86,12 @@ namespace ObriMex.ViewModels
                     // The test drive path closes this popup first; the other path reloads the
                     // underlying page so it shows the new plan.
                     await navigationService.PopPopupAsync();
-                    await navigationService.NavigateToPopupAsync<TestDriveChangePlanOkViewModel>(topPage: true);
+                    await navigationService.NavigateToPopupAsync<TestDriveChangePlanOkViewModel>(animate: true);
                 }
                 else
                 {
-                    await navigationService.ReInitCurrentPage();
-                    await navigationService.NavigateToPopupAsync<ImprovePlanChangePlanOkViewModel>(topPage: true);
+                    await navigationService.ReInitCurrentPage(null);
+                    await navigationService.NavigateToPopupAsync<ImprovePlanChangePlanOkViewModel>(animate: true);
                 }
             },
             async ex =>
@@ -109,22 +110,22 @@ namespace ObriMex.ViewModels
             {
                 if (ex is Services.CybenoServiceException mse && mse.Error.Code == settings.ErrorCodes.ChangePlanHasDebt)
                 {
-                    await navigationService.NavigateToPopupAsync<TestDriveChangePlanDebtViewModel>(topPage: true);
+                    await navigationService.NavigateToPopupAsync<TestDriveChangePlanDebtViewModel>(animate: true);
                 }
                 else
                 {
-                    await navigationService.NavigateToPopupAsync<TestDriveChangePlanErrorViewModel>(topPage: true);
+                    await navigationService.NavigateToPopupAsync<TestDriveChangePlanErrorViewModel>(animate: true);
                 }
             }
             else
             {
                 if (ex is Services.CybenoServiceException mse && mse.Error.Code == settings.ErrorCodes.ChangePlanHasDebt)
                 {
-                    await navigationService.NavigateToPopupAsync<ImprovePlanChangePlanDebtViewModel>(topPage: true);
+                    await navigationService.NavigateToPopupAsync<ImprovePlanChangePlanDebtViewModel>(animate: true);
                 }
                 else
                 {
-                    await navigationService.NavigateToPopupAsync<ImprovePlanChangePlanErrorViewModel>(topPage: true);
+                    await navigationService.NavigateToPopupAsync<ImprovePlanChangePlanErrorViewModel>(animate: true);
                 }
             }
             

@@ -1,6 +1,7 @@
 namespace ObriMex.ViewModels
 {
     using ObriMex.Resources;
+    using System.Windows.Input;
     using ObriMex.Utils;
     using Newtonsoft.Json;
     using System;
@@ -143,6 +144,6 @@ namespace ObriMex.ViewModels
                         // Holds the busy state for half a second so the view can lay out before
                         // being revealed.
                         await Task.Delay(500);
-                    }, finallyAction: () => Task.Run(() => IsBusy = false));
+                    }, onFinally: () => Task.Run(() => IsBusy = false));
     }
 }

@@ -1,8 +1,7 @@
 using ObriMex.Managers;
 using ObriMex.Models;
-using ObriMex.Models.Navigation;
+using RechargeOptions = ObriMex.Models.RechargeOptions;
 using ObriMex.Services;
-using Rg.Plugins.Popup.Extensions;
 using System;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -200,10 +199,10 @@ namespace ObriMex.ViewModels
                 await analyticsService.TrackEventAsync(this, UIAction.Click, $"Confirmar [{SelectedOption.Code}]");
                 // Recharges the signed-in user's number with the chosen option code.
                 await rechargeManager.RechargeAsync(authenticationManager.AuthenticatedUser.MobilePhone, SelectedOption.Code);
-                await navigationService.NavigateToPopupAsync<RechargeProcessingViewModel>(popupNavigation: true);
+                await navigationService.NavigateToPopupAsync<RechargeProcessingViewModel>(animate: true);
             },
             async ex =>
-                 await navigationService.NavigateToPopupAsync<RechargeErrorViewModel>(popupNavigation: true),
+                 await navigationService.NavigateToPopupAsync<RechargeErrorViewModel>(animate: true),
             () =>
             {
                 OptionsEnabled = true;

@@ -1,4 +1,5 @@
 using Microsoft.AppCenter.Crashes;
+using System.Windows.Input;
 using ObriMex.Managers;
 using ObriMex.Models;
 using ObriMex.Services;
@@ -308,11 +309,11 @@ namespace ObriMex.ViewModels
             // popup instead.
             if (!authenticationManager.IsAuthenticated)
             {
-                await navigationService.NavigateToAsync<MaintenanceViewModel>(setAsRoot: true);
+                await navigationService.NavigateToAsync<MaintenanceViewModel>(isRoot: true);
             }
             else
             {
-                await navigationService.NavigateToPopupAsync<MaintenancePopupViewModel>(setAsRoot: true);
+                await navigationService.NavigateToPopupAsync<MaintenancePopupViewModel>(animate: true);
             }
         }
 
@@ -374,21 +375,21 @@ namespace ObriMex.ViewModels
                         var menuOption = MenuSelected == MenuOption.Balance ? "Saldo" : "Consumo";
                         // Analytics and navigation run in parallel, so a tracking failure does not
                         // stop navigation from starting.
-                        await Task.WhenAll(analyticsService.TrackEventAsync<BaseViewModel>(this, UIAction.Click, $"Menu {menuOption}"), navigationService.NavigateToAsync<MainViewModel>(setAsRoot: true));
+                        await Task.WhenAll(analyticsService.TrackEventAsync<BaseViewModel>(this, UIAction.Click, $"Menu {menuOption}"), navigationService.NavigateToAsync<MainViewModel>(isRoot: true));
                         break;
                     case MenuOption.Services:
-                        await Task.WhenAll(analyticsService.TrackEventAsync<BaseViewModel>(this, UIAction.Click, "Menu Servicios"), navigationService.NavigateToAsync<ServicesViewModel>(setAsRoot: true));
+                        await Task.WhenAll(analyticsService.TrackEventAsync<BaseViewModel>(this, UIAction.Click, "Menu Servicios"), navigationService.NavigateToAsync<ServicesViewModel>(isRoot: true));
                         break;
                     case MenuOption.Bill:
-                        await Task.WhenAll(analyticsService.TrackEventAsync<BaseViewModel>(this, UIAction.Click, "Menu Factura"), navigationService.NavigateToAsync<BillViewModel>(setAsRoot: true));
+                        await Task.WhenAll(analyticsService.TrackEventAsync<BaseViewModel>(this, UIAction.Click, "Menu Factura"), navigationService.NavigateToAsync<BillViewModel>(isRoot: true));
                         break;
                     case MenuOption.Help:
-                        await Task.WhenAll(analyticsService.TrackEventAsync<BaseViewModel>(this, UIAction.Click, "Menu Chat"), navigationService.NavigateToAsync<EnterChatViewModel>(setAsRoot: true));
+                        await Task.WhenAll(analyticsService.TrackEventAsync<BaseViewModel>(this, UIAction.Click, "Menu Chat"), navigationService.NavigateToAsync<EnterChatViewModel>(isRoot: true));
                         break;
                     // Reached only when MenuSelected is null, which cannot come from a successful
                     // parse.
                     default:
-                        await navigationService.NavigateToAsync<LoginViewModel>(setAsRoot: true);
+                        await navigationService.NavigateToAsync<LoginViewModel>(isRoot: true);
                         break;
                 }
             });

@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using ObriMex.Managers;
 using ObriMex.Models;
-using ObriMex.Properties;
 using ObriMex.Utils;
 
 namespace ObriMex.ViewModels
@@ -152,7 +151,7 @@ namespace ObriMex.ViewModels
             {
                 //handle exceptions while loading
                 ManageNotResultFromService();
-                return null;
+                return Task.CompletedTask;
             });
         }
 

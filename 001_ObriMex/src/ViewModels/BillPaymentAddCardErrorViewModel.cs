@@ -18,7 +18,7 @@ namespace ObriMex.ViewModels
         {
             return TryExecute(async () =>
             {
-                await navigationService.NavigateToPopupAsync<BillPaymentAddCardViewModel>(transaction, setAsRoot: true);
+                await navigationService.NavigateToPopupAsync<BillPaymentAddCardViewModel>(transaction, animate: true);
             });
         }
     }

@@ -16,6 +16,6 @@ namespace ObriMex.ViewModels
         /// Replaces the popup stack with the error popup and carries the transaction so a retry
         /// keeps its data.
         /// </summary>
-        public override Task OnErrorAsync() => navigationService.NavigateToPopupAsync<BillPaymentAddCardErrorViewModel>(transaction, setAsRoot: true);
+        public override Task OnErrorAsync() => navigationService.NavigateToPopupAsync<BillPaymentAddCardErrorViewModel>(transaction, animate: true);
     }
 }

@@ -40,8 +40,6 @@ namespace ObriMex.ViewModels
         {
             navData = navigationData;
             DataUnavailable = false;
-            // Set to true even for bill payment; the base class may rely on it.
-            IsRecharge = true;
 
             // Fire and forget. Load errors only set DataUnavailable, and the indicator is stopped
             // on both paths.

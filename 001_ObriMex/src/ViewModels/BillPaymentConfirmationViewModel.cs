@@ -28,8 +28,8 @@ namespace ObriMex.ViewModels
         /// The error popup receives no data. OnSuccess passes the bill data so the amount can be
         /// shown.
         /// </summary>
-        public override Task OnError() => navigationService.NavigateToPopupAsync<BillPaymentErrorViewModel>(setAsRoot: true);
+        public override Task OnError() => navigationService.NavigateToPopupAsync<BillPaymentErrorViewModel>(animate: true);
 
-        public override Task OnSuccess() => navigationService.NavigateToPopupAsync<BillPaymentOkViewModel>(transaction.Data, setAsRoot: true);
+        public override Task OnSuccess() => navigationService.NavigateToPopupAsync<BillPaymentOkViewModel>(transaction.Data, animate: true);
     }
 }

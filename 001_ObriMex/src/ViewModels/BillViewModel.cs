@@ -1,14 +1,11 @@
 using System;
+using System.Windows.Input;
 using System.Threading.Tasks;
 using ObriMex.Managers;
-using ObriMex.Managers.Authentication;
 using ObriMex.Models;
-using ObriMex.Navigation;
 using ObriMex.Services;
-using ObriMex.Utils.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
-using Device = ObriMex.Utils.Device;
 
 namespace ObriMex.ViewModels
 {
@@ -276,8 +273,7 @@ namespace ObriMex.ViewModels
             ex =>
             {
                 ManageNotResultFromService();
-                // Returns a null task to TryExecute rather than an awaited one.
-                return null;
+                return Task.CompletedTask;
             });
         }
 
@@ -323,7 +319,7 @@ namespace ObriMex.ViewModels
                     }
                     await Task.WhenAll(tasks);
                 },
-                finallyAction: () => Task.Run((() => { IsPaymentBusy = false; })));
+                onFinally: () => Task.Run((() => { IsPaymentBusy = false; })));
         }
 
         private Task ViewBillAsync()
@@ -349,7 +345,7 @@ namespace ObriMex.ViewModels
                     }
                     await Task.WhenAll(tasks);
                 },
-                finallyAction: () =>
+                onFinally: () =>
                 {
                     IsValidating = false;
                     return Task.FromResult(false);

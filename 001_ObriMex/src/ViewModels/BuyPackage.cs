@@ -1,4 +1,3 @@
-using ObriMex.Extensions;
 
 namespace ObriMex.ViewModels
 {

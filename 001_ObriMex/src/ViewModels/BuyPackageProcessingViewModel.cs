@@ -1,4 +1,3 @@
-using ObriMex.Extensions;
 using ObriMex.Models;
 
 namespace ObriMex.ViewModels

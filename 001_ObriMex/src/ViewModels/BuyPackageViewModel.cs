@@ -1,5 +1,5 @@
 using ObriMex.Customizations;
-using ObriMex.Extensions;
+using System.Windows.Input;
 using ObriMex.Managers;
 using ObriMex.Models;
 using ObriMex.Services;
@@ -8,7 +8,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using static ObriMex.Populate.Constants;
 
 namespace ObriMex.ViewModels
 {
@@ -111,8 +110,8 @@ namespace ObriMex.ViewModels
                 if (Package != null && !string.IsNullOrEmpty(Package.Name) && !Package.IsLoaded)
                 {
                     var result = await packagesManager.GetPackageAsync(
-                        mobilePhoneNumber: authenticationManager.AuthenticatedUser.MobilePhone,
-                        packageId: Package.Name,
+                        mobilePhone: authenticationManager.AuthenticatedUser.MobilePhone,
+                        packageCode: Package.Name,
                         SetPackagesAsync);
                     SetData(result);
                 }
@@ -162,7 +161,7 @@ namespace ObriMex.ViewModels
         {
             Task exceptionHandling(Exception ex)
             {
-                return navigationService.NavigateToPopupAsync<BuyPackageErrorViewModel>(withLoading: true);
+                return navigationService.NavigateToPopupAsync<BuyPackageErrorViewModel>(animate: true);
             }
 
             return TryExecuteBusy(async () => 
@@ -178,7 +177,7 @@ namespace ObriMex.ViewModels
                     authenticationManager.AuthenticatedUser.MobilePhone, 
                     Package.Name);
 
-                await navigationService.NavigateToPopupAsync<BuyPackageProcessingViewModel>(withLoading: true);
+                await navigationService.NavigateToPopupAsync<BuyPackageProcessingViewModel>(animate: true);
             }, 
             exceptionHandling);
         }
@@ -187,7 +186,7 @@ namespace ObriMex.ViewModels
         {
             Task exceptionHandling(Exception ex)
             {
-                return navigationService.NavigateToPopupAsync<BuyPackageErrorViewModel>(withLoading: true);
+                return navigationService.NavigateToPopupAsync<BuyPackageErrorViewModel>(animate: true);
             }
 
             return TryExecuteBusy(async () =>
@@ -209,14 +208,14 @@ namespace ObriMex.ViewModels
                     {
                         Active = activePackages.First(),
                         Buying = Package.Name
-                    }, withLoading: true);
+                    }, animate: true);
                 }
                 else
                 {
                     await packagesManager.BuySubscriptionPackageAsync(
                         authenticationManager.AuthenticatedUser.MobilePhone,
                         Package.Name);
-                    await navigationService.NavigateToPopupAsync<BuyPackageProcessingViewModel>(withLoading: true);
+                    await navigationService.NavigateToPopupAsync<BuyPackageProcessingViewModel>(animate: true);
                 }
             },
             exceptionHandling);

@@ -1,6 +1,5 @@
-using ObriMex.Models.Navigation;
 using ObriMex.Services;
-using Rg.Plugins.Popup.Extensions;
+using System.Windows.Input;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 

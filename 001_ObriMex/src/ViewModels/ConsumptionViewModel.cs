@@ -1,10 +1,11 @@
 using System;
+using System.Windows.Input;
 using System.Globalization;
 using System.Threading.Tasks;
 using ObriMex.Customizations;
 using ObriMex.Managers;
 using ObriMex.Models;
-using ObriMex.Properties;
+using Consumption = ObriMex.Models.Consumption;
 using Xamarin.Forms;
 
 namespace ObriMex.ViewModels
@@ -271,7 +272,7 @@ namespace ObriMex.ViewModels
             {
                 //handle exceptions while loading
                 ManageNotResultFromService();
-                return null;
+                return Task.CompletedTask;
             });
         }
 
@@ -310,7 +311,7 @@ namespace ObriMex.ViewModels
             {
                 //handle exceptions while loading
                 ManageNotResultFromService();
-                return null;
+                return Task.CompletedTask;
             });
         }
 

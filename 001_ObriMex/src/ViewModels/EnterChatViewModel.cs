@@ -1,4 +1,5 @@
 using Xamarin.Forms;
+using System.Windows.Input;
 
 namespace ObriMex.ViewModels
 {

@@ -1,6 +1,6 @@
 using System;
+using System.Windows.Input;
 using System.Threading.Tasks;
-using ObriMex.Autofac;
 using ObriMex.Models;
 using ObriMex.Services;
 using ObriMex.Utils;

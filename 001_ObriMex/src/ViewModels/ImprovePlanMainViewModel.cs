@@ -1,13 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using ObriMex.Managers;
 using ObriMex.Models;
-using ObriMex.Navigation;
 using ObriMex.Services;
 using ObriMex.Utils;
-using Device = ObriMex.Utils.Device;
 
 namespace ObriMex.ViewModels
 {
@@ -128,7 +127,7 @@ namespace ObriMex.ViewModels
                             myPlans.Add(new ImprovePlanVM(plan, false)
                             {
                                 Title = "TE RECOMENDAMOS",
-                                Parent = new ObservableCollection<PlanViewModel>(myPlans),
+                                Parent = myPlans,
                                 Benefits = ImageSource.FromUri(new Uri($"{settings.ChangePlan.BannersUrl}{plan?.BenefitsAttribute?.Value1}")),
                                 Result = result.Result,
                                 FirstBenefitDescription = FillFirstBenefit(plan),

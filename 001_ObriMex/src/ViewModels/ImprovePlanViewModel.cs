@@ -1,7 +1,7 @@
 using System;
+using System.Windows.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
-using ObriMex.Navigation;
 using ObriMex.Services;
 using ObriMex.Utils;
 

@@ -1,4 +1,6 @@
 using System.Threading.Tasks;
+using System;
+using System.Windows.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using ObriMex.Utils;

@@ -1,4 +1,3 @@
-using ObriMex.Extensions;
 using ObriMex.Managers;
 using ObriMex.Models;
 using ObriMex.Services;
@@ -8,7 +7,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Forms;
-using static ObriMex.Populate.Constants;
 
 namespace ObriMex.ViewModels
 {
@@ -230,7 +228,7 @@ namespace ObriMex.ViewModels
                 // up opening the screen.
                 await Task.WhenAll(
                     analyticsService.TrackEventAsync<PackagesViewModel>(this, UIAction.Click, $"Paquete{subscription} [{item.Name}]"),
-                    navigationService.NavigateToAsync<BuyPackageViewModel>(item, withLoading: false)
+                    navigationService.NavigateToAsync<BuyPackageViewModel>(item, isRoot: false)
                 );
             });
         }

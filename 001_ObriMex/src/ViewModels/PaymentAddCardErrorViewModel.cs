@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using System.Windows.Input;
 using ObriMex.Models;
 using ObriMex.Services;
 using Xamarin.Forms;

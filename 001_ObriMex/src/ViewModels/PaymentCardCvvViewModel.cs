@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Input;
 using System.Threading.Tasks;
 using ObriMex.Models;
 using static Xamarin.Forms.FormattedString;

@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Input;
 using System.Threading.Tasks;
 using ObriMex.Models;
 using ObriMex.Services;
@@ -142,7 +143,7 @@ namespace ObriMex.ViewModels
                 var response = await paymentsService.ConfirmPaymentAsync<T>(transaction.Data);
                 if (response.IsSuccessful)
                 {
-                    await navigationService.NavigateToAsync<MainViewModel>(topPage: false);
+                    await navigationService.NavigateToAsync<MainViewModel>(isRoot: false);
                     await OnSuccess();
                 }
                 else

@@ -1,4 +1,5 @@
 using System.Collections.ObjectModel;
+using System.Windows.Input;
 using System.Linq;
 using System.Threading.Tasks;
 using ObriMex.Models;

@@ -1,10 +1,10 @@
 namespace ObriMex.ViewModels
 {
     using ObriMex.Models;
-    using ObriMex.Models.Navigation;
+    using System;
+    using System.Windows.Input;
     using ObriMex.Resources;
     using ObriMex.Services;
-    using Rg.Plugins.Popup.Extensions;
     using System.Collections.ObjectModel;
     using System.Threading.Tasks;
     using Xamarin.Forms;

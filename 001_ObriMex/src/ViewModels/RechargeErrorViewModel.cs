@@ -1,9 +1,8 @@
 namespace ObriMex.ViewModels
 {
     using ObriMex.Models;
-    using ObriMex.Models.Navigation;
+    using System.Windows.Input;
     using ObriMex.Services;
-    using Rg.Plugins.Popup.Extensions;
     using System.Threading.Tasks;
     using Xamarin.Forms;
 

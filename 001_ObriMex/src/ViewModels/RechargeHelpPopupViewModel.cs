@@ -1,5 +1,5 @@
 using ObriMex.Models;
-using ObriMex.Models.Navigation;
+using System;
 using ObriMex.Resources;
 using System.Threading.Tasks;
 using System.Windows.Input;

@@ -1,7 +1,9 @@
 using System;
+using System.Windows.Input;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using ObriMex.Models;
+using MenuItem = ObriMex.Models.MenuItem;
 using ObriMex.Services;
 using Xamarin.Forms;
 

@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Input;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
@@ -147,7 +148,7 @@ namespace ObriMex.ViewModels
 
         public IAsyncCommand ContinueCommand => new AsyncCommand(RechargeAsync);
 
-        public RechargeNativeViewModel(IPaymentsService paymentsService, ISettings settings,IDynamicSettingsService dynamicSettings) : base()
+        public RechargeNativeViewModel(IPaymentsService paymentsService, ISettings settings,IDynamicSettingsService dynamicSettings) : base(null)
         {
             this.paymentsService = paymentsService;
             this.settings = settings;
@@ -164,6 +165,11 @@ namespace ObriMex.ViewModels
             CurrentStep = IsRechargeToOthers ? 1 : 0;
         }
 
+
+        /// <summary>
+        /// The amounts come from the dynamic settings, not from the recharge manager.
+        /// </summary>
+        protected override Task SetOptionsAsync<T>(Result<T> result, Exception exception) => Task.CompletedTask;
 
         protected override Task GetOptionsAsync()
         {

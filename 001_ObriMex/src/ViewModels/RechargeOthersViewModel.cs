@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Windows.Input;
 using System.Collections.ObjectModel;
 using System.Threading.Tasks;
 using ObriMex.Managers;

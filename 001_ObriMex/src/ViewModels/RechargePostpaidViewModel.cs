@@ -94,7 +94,7 @@ namespace ObriMex.ViewModels
                 // stays on.
                 IsBusy = false;
                 await Task.FromResult(false);
-            }, ex => { ManageNotResultFromService(); return null; });
+            }, ex => { ManageNotResultFromService(); return Task.CompletedTask; });
         }
     }
 }

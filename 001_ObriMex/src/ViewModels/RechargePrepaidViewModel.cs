@@ -92,7 +92,7 @@ namespace ObriMex.ViewModels
                 // Reset on both branches so the busy state always ends.
                 IsBusy = false;
                 await Task.FromResult(false);
-            }, ex => { ManageNotResultFromService(); return null; });
+            }, ex => { ManageNotResultFromService(); return Task.CompletedTask; });
         }
     }
 }

@@ -1,9 +1,10 @@
 using System.Collections.ObjectModel;
+using System.Windows.Input;
 using System.Threading.Tasks;
 using ObriMex.Managers;
 using ObriMex.Models;
+using MenuItem = ObriMex.Models.MenuItem;
 using ObriMex.Services;
-using ObriMex.Services.Http;
 using ObriMex.Utils;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
@@ -114,7 +115,7 @@ namespace ObriMex.ViewModels
                 // whole operation inside TryExecute.
                 await Task.WhenAll(
                     analyticsService.TrackEventAsync(this, UIAction.Click, "Recargar"),
-                    navigationService.NavigateToAsync<RechargeMenuViewModel>(animated: false));
+                    navigationService.NavigateToAsync<RechargeMenuViewModel>(isRoot: false));
             });
         }
 
@@ -124,7 +125,7 @@ namespace ObriMex.ViewModels
             {
                 await Task.WhenAll(
                     analyticsService.TrackEventAsync(this, UIAction.Click, "Recargar a terceros"),
-                    navigationService.NavigateToAsync<RechargeOthersViewModel>(animated: false));
+                    navigationService.NavigateToAsync<RechargeOthersViewModel>(isRoot: false));
             });
         }
 
@@ -134,7 +135,7 @@ namespace ObriMex.ViewModels
             {
                 await Task.WhenAll(
                     analyticsService.TrackEventAsync(this, UIAction.Click, "Comprar Paquetes"),
-                    navigationService.NavigateToAsync<PackagesViewModel>(animated: false));
+                    navigationService.NavigateToAsync<PackagesViewModel>(isRoot: false));
             });
         }
 
@@ -144,7 +145,7 @@ namespace ObriMex.ViewModels
             {
                 await Task.WhenAll(
                     analyticsService.TrackEventAsync(this, UIAction.Click, "Test Drive"),
-                    navigationService.NavigateToAsync<TestDriveLoadingViewModel>(animated: false));
+                    navigationService.NavigateToAsync<TestDriveLoadingViewModel>(isRoot: false));
             });
         }
 
@@ -154,7 +155,7 @@ namespace ObriMex.ViewModels
             {
                 await Task.WhenAll(
                     analyticsService.TrackEventAsync(this, UIAction.Click, "Mejora tu plan"),
-                    navigationService.NavigateToAsync<ImprovePlanMainViewModel>(animated: false));
+                    navigationService.NavigateToAsync<ImprovePlanMainViewModel>(isRoot: false));
             });
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
@@ -83,7 +84,7 @@ namespace ObriMex.ViewModels
             }, ex =>
             {
                 IsBusy = false;
-                return null;
+                return Task.CompletedTask;
             });
         }
 
@@ -145,7 +146,7 @@ namespace ObriMex.ViewModels
             }, ex =>
             {
                 IsBusy = false;
-                return null;
+                return Task.CompletedTask;
             });
         }
 

@@ -63,10 +63,10 @@ namespace ObriMex.ViewModels
                 switch (statusResult.Data.Status)
                 {
                     case TestDriveStatus.ActivationStatus.Inactive:
-                        await navigationService.NavigateToAsync<TestDriveTrialViewModel>(animated: false);
+                        await navigationService.NavigateToAsync<TestDriveTrialViewModel>(isRoot: false);
                         break;
                     case TestDriveStatus.ActivationStatus.Processing:
-                        await navigationService.NavigateToAsync<TestDriveProcessingViewModel>(animated: false);
+                        await navigationService.NavigateToAsync<TestDriveProcessingViewModel>(isRoot: false);
                         break;
                     case TestDriveStatus.ActivationStatus.Active:
                         await navigationService.NavigateToAsync<TestDriveActiveViewModel>(statusResult);
@@ -88,7 +88,7 @@ namespace ObriMex.ViewModels
                 }
             }, ex =>
             {
-                return null;
+                return Task.CompletedTask;
             });
         }
     }

@@ -1,4 +1,5 @@
 using ObriMex.Models;
+using System.Windows.Input;
 using ObriMex.Services;
 using ObriMex.Utils;
 using Xamarin.Forms;

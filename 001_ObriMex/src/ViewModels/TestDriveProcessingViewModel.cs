@@ -1,4 +1,5 @@
 using Xamarin.Forms;
+using System.Windows.Input;
 
 namespace ObriMex.ViewModels
 {
@@ -12,7 +13,7 @@ namespace ObriMex.ViewModels
             {
                 IsBusy = true;
 
-                return navigationService.NavigateToAsync<MainViewModel>(animated: false);
+                return navigationService.NavigateToAsync<MainViewModel>(isRoot: false);
             }));
     }
 }

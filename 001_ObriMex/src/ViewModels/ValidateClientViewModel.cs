@@ -1,4 +1,5 @@
 using System.Threading.Tasks;
+using System;
 using System.Windows.Input;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;

@@ -1,11 +1,10 @@
-using ObriMex.Populate;
 using ObriMex.Services;
+using System.Windows.Input;
 using ObriMex.Utils;
 using Plugin.GoogleAnalytics.Abstractions;
 using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
-using static ObriMex.Populate.Constants;
 
 namespace ObriMex.ViewModels
 {
@@ -43,7 +42,7 @@ namespace ObriMex.ViewModels
         public IAsyncCommand EditPhoneNumberCommand => new AsyncCommand(() =>
             TryExecute(async () =>
             {
-                await navigationService.NavigateToAsync<LoginViewModel>(withLoading: false);
+                await navigationService.NavigateToAsync<LoginViewModel>(isRoot: false);
             }));
 
         public bool IsFocused
@@ -148,7 +147,7 @@ namespace ObriMex.ViewModels
                 // The one-second pause lets the verified state show before the main screen
                 // replaces this one.
                 await Task.Delay(1000);
-                await navigationService.NavigateToAsync<MainViewModel>(withLoading: true);
+                await navigationService.NavigateToAsync<MainViewModel>(isRoot: true);
             },
             exceptionHandling);
         }

@@ -1,4 +1,3 @@
-using ObriMex.ViewModels.Bill;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -5,7 +5,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
 
-using PCLStorage;
 
 namespace ObriMex.Views
 {

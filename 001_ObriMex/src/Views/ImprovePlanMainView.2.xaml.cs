@@ -1,31 +1,17 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 using global::Xamarin.Forms;
-using global::Xamarin.Forms.Xaml;
 using ObriMex.Customizations;
 
 namespace ObriMex.Views {
     public partial class ImprovePlanMainView : global::Xamarin.Forms.ContentPage {
         
         /// <summary>
-        /// If a resource or XAML file provider returns XAML, the page is loaded at runtime instead.
-        /// Styles are added before they are looked up.
+        /// Builds the page in code (there is no XAML file to load at runtime). Styles are added
+        /// before they are looked up.
         /// </summary>
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Forms.Build.Tasks.XamlG", "2.0.0.0")]
         private void InitializeComponent() {
-            var resourceProvider = global::Xamarin.Forms.Internals.ResourceLoader.ResourceProvider;
-            if (resourceProvider != null && resourceProvider.Invoke(typeof(ImprovePlanMainView).GetTypeInfo().Assembly.GetName(), "Views/ImprovePlan/ImprovePlanMainView.xaml") != null) {
-                this.__InitComponentRuntime();
-                return;
-            }
-            var xamlFileProvider = global::Xamarin.Forms.Xaml.Internals.XamlLoader.XamlFileProvider;
-            if (xamlFileProvider != null && xamlFileProvider.Invoke(this.GetType()) != null) {
-                this.__InitComponentRuntime();
-                return;
-            }
-
             OnPlatform<float> PlatformCornerRadius() {
                 return new OnPlatform<float> {
                     Platforms = {
@@ -61,7 +47,7 @@ namespace ObriMex.Views {
             optionBox.Setters.Add(new Setter { Property = View.HorizontalOptionsProperty, Value = LayoutOptions.FillAndExpand });
             optionBox.Setters.Add(new Setter { Property = View.VerticalOptionsProperty, Value = LayoutOptions.StartAndExpand });
             optionBox.Setters.Add(new Setter { Property = ContentBox.IsHeaderVisibleProperty, Value = false });
-            optionBox.Setters.Add(new Setter { Property = Layout.PaddingProperty, Value = new Thickness(0) });
+            optionBox.Setters.Add(new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness(0) });
             optionBox.Setters.Add(new Setter { Property = View.MarginProperty, Value = new Thickness(16, 0) });
             optionBox.Setters.Add(new Setter { Property = ContentBox.CornerRadiusProperty, Value = PlatformCornerRadius() });
             resources.Add("OptionBox", optionBox);
@@ -130,7 +116,7 @@ namespace ObriMex.Views {
 
             var infoBox = new Style(typeof(ContentBox));
             infoBox.Setters.Add(new Setter { Property = VisualElement.BackgroundColorProperty, Value = FindStaticResource("CybenoBlue10") });
-            infoBox.Setters.Add(new Setter { Property = Layout.PaddingProperty, Value = new Thickness(16) });
+            infoBox.Setters.Add(new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness(16) });
             infoBox.Setters.Add(new Setter { Property = ContentBox.IsHeaderVisibleProperty, Value = false });
             infoBox.Setters.Add(new Setter { Property = StackLayout.OrientationProperty, Value = StackOrientation.Vertical });
             infoBox.Setters.Add(new Setter { Property = View.MarginProperty, Value = new Thickness(16, 8, 16, 16) });
@@ -139,7 +125,7 @@ namespace ObriMex.Views {
 
             var infoStack = new Style(typeof(StackLayout));
             infoStack.Setters.Add(new Setter { Property = VisualElement.BackgroundColorProperty, Value = FindStaticResource("CybenoBlue10") });
-            infoStack.Setters.Add(new Setter { Property = Layout.PaddingProperty, Value = new Thickness(16) });
+            infoStack.Setters.Add(new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness(16) });
             infoStack.Setters.Add(new Setter { Property = StackLayout.OrientationProperty, Value = StackOrientation.Vertical });
             infoStack.Setters.Add(new Setter { Property = View.MarginProperty, Value = new Thickness(16, 8, 16, 16) });
             resources.Add("InfoStack", infoStack);
@@ -161,7 +147,7 @@ namespace ObriMex.Views {
             resources.Add("StackBackgroundImage", stackBackgroundImage);
 
             var firstPlanTemplate = new DataTemplate();
-            var firstPlanTemplateLoader = new ImprovePlanMainView.ab {
+            var firstPlanTemplateLoader = new PlanDataTemplate {
                 parentValues = new object[] { firstPlanTemplate, resources, this },
                 root = this
             };

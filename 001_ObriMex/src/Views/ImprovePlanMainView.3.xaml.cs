@@ -1,5 +1,4 @@
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 using ObriMex.Customizations;
 
 namespace ObriMex.Views
@@ -8,6 +7,13 @@ namespace ObriMex.Views
 	{
 		private sealed partial class PlanDataTemplate
 		{
+			internal object[] parentValues;
+			internal object root;
+
+			// The card styles live in the page's Resources (set by InitializeComponent), so they
+			// are read through the page, which falls back to the application's resources.
+			private object Resource(string key) => ((ImprovePlanMainView)root).FindStaticResource(key);
+
 			/// <summary>
 			/// Builds one plan card in code. Every element gets the same namescope, so the names
 			/// registered below resolve only within this card instance.
@@ -15,11 +21,11 @@ namespace ObriMex.Views
 			internal object LoadDataTemplate()
 			{
 				var namescope = new global::Xamarin.Forms.Internals.NameScope ();
-				var __templateRoot = new ContentBox { Style=(global::Xamarin.Forms.Style)(Application.Current.Resources["OptionBox1"]),Margin=new global::Xamarin.Forms.Thickness(16, 0, 16, 16), };
+				var __templateRoot = new ContentBox { Style=(global::Xamarin.Forms.Style)(Resource("OptionBox1")),Margin=new global::Xamarin.Forms.Thickness(16, 0, 16, 16), };
 				global::Xamarin.Forms.Internals.NameScope.SetNameScope (__templateRoot, namescope);
 				Label label;
 				global::Xamarin.Forms.Internals.NameScope.SetNameScope (label = new global::Xamarin.Forms.Label (), namescope);
-				label.Style = (global::Xamarin.Forms.Style)(Application.Current.Resources["OptionTitle1"]);
+				label.Style = (global::Xamarin.Forms.Style)(Resource("OptionTitle1"));
 				__templateRoot.Children.Add (label);
 				Grid grid;
 				global::Xamarin.Forms.Internals.NameScope.SetNameScope (grid = new global::Xamarin.Forms.Grid (), namescope);
@@ -58,7 +64,7 @@ namespace ObriMex.Views
 				global::Xamarin.Forms.Internals.NameScope.SetNameScope (label1 = new global::Xamarin.Forms.Label (), namescope);
 				label1.VerticalTextAlignment = (global::Xamarin.Forms.TextAlignment)new global::Xamarin.Forms.TextAlignmentConverter ().ConvertFromInvariantString ("Start");
 				label1.HorizontalTextAlignment = (global::Xamarin.Forms.TextAlignment)new global::Xamarin.Forms.TextAlignmentConverter ().ConvertFromInvariantString ("Center");
-				label1.Style = (global::Xamarin.Forms.Style)(global::Xamarin.Forms.Application.Current.Resources["PlanTitle"]);
+				label1.Style = (global::Xamarin.Forms.Style)(Resource("PlanTitle"));
 				// Binds FormattedText, not Text, so the source property "Name" must supply
 				// something that can be set as formatted text.
 				label1.SetBinding (global::Xamarin.Forms.Label.FormattedTextProperty, "Name");
@@ -78,11 +84,11 @@ namespace ObriMex.Views
 				global::Xamarin.Forms.Internals.NameScope.SetNameScope (label2 = new global::Xamarin.Forms.Label (), namescope);
 				label2.SetValue (global::Xamarin.Forms.Label.TextProperty, "BENEFICIOS");
 				label2.SetValue (global::Xamarin.Forms.View.HorizontalOptionsProperty, global::Xamarin.Forms.LayoutOptions.Center);
-				label2.Style = (global::Xamarin.Forms.Style)(global::Xamarin.Forms.Application.Current.Resources["HighlightedText"]);
+				label2.Style = (global::Xamarin.Forms.Style)(Resource("HighlightedText"));
 				label2.SetValue (global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness (0, 0, 0, 12));
-				label2.TextColor = (global::Xamarin.Forms.Color)(global::Xamarin.Forms.Application.Current.Resources["CybenoBlue"]);
+				label2.TextColor = (global::Xamarin.Forms.Color)(Resource("CybenoBlue"));
 				label2.SetValue (global::Xamarin.Forms.Label.FontSizeProperty, new global::Xamarin.Forms.FontSizeConverter ().ConvertFromInvariantString ("14"));
-				label2.FontFamily = (string)(global::Xamarin.Forms.Application.Current.Resources["AppFontBold"]);
+				label2.FontFamily = (OnPlatform<string>)Resource("AppFontBold");
 				stackLayout2.Children.Add (label2);
 				StackLayout stackLayout3;
 				global::Xamarin.Forms.Internals.NameScope.SetNameScope (stackLayout3 = new global::Xamarin.Forms.StackLayout (), namescope);
@@ -93,13 +99,13 @@ namespace ObriMex.Views
 				// SecondBenefitDescription need to be formatted-text values as well.
 				label3.SetBinding (global::Xamarin.Forms.Label.FormattedTextProperty, "FirstBenefitDescription");
 				label3.HorizontalTextAlignment = (global::Xamarin.Forms.TextAlignment)new global::Xamarin.Forms.TextAlignmentConverter ().ConvertFromInvariantString ("Start");
-				label3.TextColor = (global::Xamarin.Forms.Color)(Application.Current.Resources["CybenoDarkBlue"]);
+				label3.TextColor = (global::Xamarin.Forms.Color)(Resource("CybenoDarkBlue"));
 				stackLayout3.Children.Add (label3);
 				Label label4;
 				global::Xamarin.Forms.Internals.NameScope.SetNameScope (label4 = new global::Xamarin.Forms.Label (), namescope);
 				label4.SetBinding (global::Xamarin.Forms.Label.FormattedTextProperty, "SecondBenefitDescription");
 				label4.HorizontalTextAlignment = (global::Xamarin.Forms.TextAlignment)new global::Xamarin.Forms.TextAlignmentConverter ().ConvertFromInvariantString ("Start");
-				label4.TextColor = (global::Xamarin.Forms.Color)(global::Xamarin.Forms.Application.Current.Resources["CybenoDarkBlue"]);
+				label4.TextColor = (global::Xamarin.Forms.Color)(Resource("CybenoDarkBlue"));
 				// The -14 top margin tightens the gap between the two benefit lines; with
 				// stackLayout3 at default spacing the second line would otherwise sit lower.
 				label4.SetValue (global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness (0, -14, 0, 0));
@@ -128,7 +134,7 @@ namespace ObriMex.Views
 				((global::Xamarin.Forms.Internals.INameScope)namescope).RegisterName ("imageView", image1);
 				if (image1.StyleId == null)
 					image1.StyleId = "imageView";
-				image1.Style = (global::Xamarin.Forms.Style)(Application.Current.Resources["BenefitsStyle"]);
+				image1.Style = (global::Xamarin.Forms.Style)(Resource("BenefitsStyle"));
 				// The fixed width of 208 is applied after the BenefitsStyle assignment; a width
 				// set by that style is replaced by this value.
 				image1.SetValue (global::Xamarin.Forms.VisualElement.WidthRequestProperty, (double)208);
@@ -138,7 +144,7 @@ namespace ObriMex.Views
 				stackLayout1.Children.Add (stackLayout4);
 				BoxView boxView;
 				global::Xamarin.Forms.Internals.NameScope.SetNameScope (boxView = new global::Xamarin.Forms.BoxView (), namescope);
-				boxView.Style = (global::Xamarin.Forms.Style)(Application.Current.Resources["Separator"]);
+				boxView.Style = (global::Xamarin.Forms.Style)(Resource("Separator"));
 				stackLayout1.Children.Add (boxView);
 				StackLayout stackLayout5;
 				global::Xamarin.Forms.Internals.NameScope.SetNameScope (stackLayout5 = new global::Xamarin.Forms.StackLayout (), namescope);
@@ -147,25 +153,25 @@ namespace ObriMex.Views
 				stackLayout5.SetValue (global::Xamarin.Forms.View.HorizontalOptionsProperty, global::Xamarin.Forms.LayoutOptions.CenterAndExpand);
 				Label label5;
 				global::Xamarin.Forms.Internals.NameScope.SetNameScope (label5 = new global::Xamarin.Forms.Label (), namescope);
-				label5.Style = (global::Xamarin.Forms.Style)(global::Xamarin.Forms.Application.Current.Resources["PlanPrice"]);
+				label5.Style = (global::Xamarin.Forms.Style)(Resource("PlanPrice"));
 				// The "money" converter runs first, then "${0}" puts a dollar sign in front of its
 				// result. For example, a converter output of 199.00 shows as $199.00. If the
 				// resource is missing or is not an IValueConverter, the "as" cast yields null and
 				// the raw Price is formatted instead.
-				label5.SetBinding (global::Xamarin.Forms.Label.TextProperty, new global::Xamarin.Forms.Binding ("Price", converter: global::Xamarin.Forms.Application.Current.Resources["money"] as global::Xamarin.Forms.IValueConverter, stringFormat: "${0}"));
+				label5.SetBinding (global::Xamarin.Forms.Label.TextProperty, new global::Xamarin.Forms.Binding ("Price", converter: Resource("money") as global::Xamarin.Forms.IValueConverter, stringFormat: "${0}"));
 				stackLayout5.Children.Add (label5);
 				Label label6;
 				global::Xamarin.Forms.Internals.NameScope.SetNameScope (label6 = new global::Xamarin.Forms.Label (), namescope);
 				// This label gets no binding here, so its text comes only from the PlanTaxes
 				// style.
-				label6.Style = (global::Xamarin.Forms.Style)(global::Xamarin.Forms.Application.Current.Resources["PlanTaxes"]);
+				label6.Style = (global::Xamarin.Forms.Style)(Resource("PlanTaxes"));
 				stackLayout5.Children.Add (label6);
 				stackLayout1.Children.Add (stackLayout5);
 				RoundedButton roundedButton;
 				global::Xamarin.Forms.Internals.NameScope.SetNameScope (roundedButton = new RoundedButton (), namescope);
 				// The offer button's text and behavior come only from the Offer style; nothing is
 				// wired up in this method.
-				roundedButton.Style = (global::Xamarin.Forms.Style)(Application.Current.Resources["Offer"]);
+				roundedButton.Style = (global::Xamarin.Forms.Style)(Resource("Offer"));
 				stackLayout1.Children.Add (roundedButton);
 				grid.Children.Add (stackLayout1);
 				// The grid is added after the title label, so the card shows the title above the

@@ -1,9 +1,6 @@
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using ObriMex.Customizations;
-using ObriMex.Extensions;
-using Rg.Plugins.Popup.Extensions;
-using ObriMex.ViewModels.Plan;
 using Rg.Plugins.Popup.Animations;
 
 namespace ObriMex.Views

@@ -4,7 +4,6 @@ using Xamarin.Forms.Xaml;
 
 namespace ObriMex.Views
 {
-    [XamlFilePath("Views/AppRating/RateView.xaml")]
     public partial class RateView : PopupPage
     {
         public RateView ()

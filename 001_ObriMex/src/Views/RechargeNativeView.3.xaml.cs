@@ -1,11 +1,8 @@
 using ObriMex.Customizations;
-using ObriMex.Resources;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace ObriMex.Views
 {
-	[XamlFilePath("Views/Recharge/RechargeNativeView.xaml")]
 	public partial class RechargeNativeView : ContentPage
 	{
 		private object FindTemplateResource(string key)

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ObriMex.Controller.Customs;
 using ObriMex.Customizations;
 using ObriMex.Resources;
 using Xamarin.Forms;
@@ -10,6 +9,9 @@ namespace ObriMex.Views
 {
     public partial class RechargeNativeView : ContentPage
     {
+        // The page registered under its x:Name; the option cards bind their command through it.
+        private RechargeNativeView Recharge;
+
         public RechargeNativeView()
         {
             InitializeComponent();
@@ -163,8 +165,8 @@ namespace ObriMex.Views
                     new Setter { Property = VisualElement.BackgroundColorProperty, Value = Color.White },
                     new Setter { Property = View.MarginProperty, Value = new Thickness(0d) },
                     new Setter { Property = View.VerticalOptionsProperty, Value = LayoutOptions.StartAndExpand },
-                    new Setter { Property = Layout.IsClippedToBoundsProperty, Value = true },
-                    new Setter { Property = Layout.PaddingProperty, Value = new Thickness(1d) },
+                    new Setter { Property = Xamarin.Forms.Layout.IsClippedToBoundsProperty, Value = true },
+                    new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness(1d) },
                     new Setter { Property = Frame.BorderColorProperty, Value = FindStaticResource("CybenoGreen") },
                     new Setter { Property = ButtonContainer.SelectedProperty, Value = new Binding("Selected") },
                     new Setter { Property = Frame.HasShadowProperty, Value = false },
@@ -218,13 +220,7 @@ namespace ObriMex.Views
             resources.Add("isNullOrEmpty", new IsNullOrEmptyConverter());
             resources.Add("greaterLengthBool", new GraterLengthToBoolConverter());
 
-            var optionTemplate = new DataTemplate();
-            var optionTemplateLoader = new OptionTemplateLoader
-            {
-                parentValues = new object[] { optionTemplate, resources, this },
-                root = this
-            };
-            ((IDataTemplate)optionTemplate).LoadTemplate = optionTemplateLoader.LoadDataTemplate;
+            var optionTemplate = CreateRechargeOptionTemplate();
             resources.Add("optionTemplate", optionTemplate);
 
             ControlTemplate = (ControlTemplate)FindStaticResource("PageWithHeader");

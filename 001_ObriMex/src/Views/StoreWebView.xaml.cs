@@ -1,11 +1,8 @@
-using Plugin.Settings;
 using ObriMex.Models;
-using PCLStorage;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Newtonsoft.Json;
 using ObriMex.Resources;
-using ObriMex.Viewer;
 
 namespace ObriMex.Views
 {

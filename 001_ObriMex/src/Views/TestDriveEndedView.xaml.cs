@@ -2,10 +2,7 @@ using ObriMex.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Rg.Plugins.Popup.Animations;
-using Rg.Plugins.Popup.Extensions;
 using Rg.Plugins.Popup.Pages;
-using Rg.Plugins.Popup.Interfaces;
-using Rg.Plugins.Popup.Interfaces.Animations;
 
 namespace ObriMex.Views
 {

@@ -1,8 +1,6 @@
-using System.Collections.Generic; 
- using Xamarin.Forms; 
- using ObriMex.Customizations; 
- using Microcharts; 
- using SkiaSharp; 
+using System.Collections.Generic;
+using Xamarin.Forms;
+using ObriMex.Customizations;
  
 namespace ObriMex.Views
 {
@@ -25,14 +23,10 @@ namespace ObriMex.Views
 			resources.Add ("date", dateConverter);
 			var unitConverter = new BytesToDataUnitConverter ();
 			resources.Add ("unit", unitConverter);
-			// Converters in the group run in the order they are added. The byte count is first
-			// turned into gigabytes, and only then formatted as a string with two decimals.
-			// Reversing the order would hand a string to the byte converter.
-			var gbytesConverter = new ValueConverterGroup ();
-			gbytesConverter.Add (new BytesToGBytesConverter ());
-			gbytesConverter.Add (new NumberToStringConverter { DecimalDigits = 2 });
-			resources.Add ("gbytes", gbytesConverter);
-			// Prices are formatted with no decimal digits, unlike the two used for "gbytes".
+			// The amount in the same scale that "unit" picks: whole MB below 1024 MB, GB above.
+			var readableConverter = new BytesToReadableConverter ();
+			resources.Add ("readable", readableConverter);
+			// Prices are formatted with no decimal digits.
 			resources.Add ("money", new NumberToStringConverter { DecimalDigits = 0 });
 
 			var containerBox = new Style (typeof (ContentBox));
@@ -73,7 +67,7 @@ namespace ObriMex.Views
 			resources.Add ("AvgDescription", avgDescription);
 
 			var avgDataContainer = new Style (typeof (StackLayout));
-			avgDataContainer.Setters.Add (new Setter { Property = Layout.PaddingProperty, Value = new Thickness (0) });
+			avgDataContainer.Setters.Add (new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness (0) });
 			avgDataContainer.Setters.Add (new Setter { Property = StackLayout.OrientationProperty, Value = StackOrientation.Horizontal });
 			resources.Add ("AvgDataContainer", avgDataContainer);
 
@@ -93,7 +87,7 @@ namespace ObriMex.Views
 			optionBox.Setters.Add (new Setter { Property = View.HorizontalOptionsProperty, Value = LayoutOptions.FillAndExpand });
 			optionBox.Setters.Add (new Setter { Property = View.VerticalOptionsProperty, Value = LayoutOptions.StartAndExpand });
 			optionBox.Setters.Add (new Setter { Property = ContentBox.IsHeaderVisibleProperty, Value = false });
-			optionBox.Setters.Add (new Setter { Property = Layout.PaddingProperty, Value = new Thickness (0) });
+			optionBox.Setters.Add (new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness (0) });
 			optionBox.Setters.Add (new Setter { Property = View.MarginProperty, Value = new Thickness (16, 0) });
 			var optionCornerRadius = new OnPlatform<float> ();
 			optionCornerRadius.Platforms.Add (new On { Platform = new List<string> { "iOS" }, Value = "4" });
@@ -197,7 +191,7 @@ namespace ObriMex.Views
 
 			var infoBox = new Style (typeof (ContentBox));
 			infoBox.Setters.Add (new Setter { Property = VisualElement.BackgroundColorProperty, Value = FindStaticResource ("CybenoBlue10") });
-			infoBox.Setters.Add (new Setter { Property = Layout.PaddingProperty, Value = new Thickness (16) });
+			infoBox.Setters.Add (new Setter { Property = Xamarin.Forms.Layout.PaddingProperty, Value = new Thickness (16) });
 			infoBox.Setters.Add (new Setter { Property = ContentBox.IsHeaderVisibleProperty, Value = false });
 			infoBox.Setters.Add (new Setter { Property = StackLayout.OrientationProperty, Value = StackOrientation.Vertical });
 			infoBox.Setters.Add (new Setter { Property = View.MarginProperty, Value = new Thickness (16, 0) });
@@ -215,14 +209,9 @@ namespace ObriMex.Views
 			infoBoxMessageBold.Setters.Add (new Setter { Property = Label.TextColorProperty, Value = FindStaticResource ("CybenoDarkBlue") });
 			resources.Add ("InfoBoxMessageBold", infoBoxMessageBold);
 
-			// The template's content is built lazily by the loader each time the template is used.
-			// The loader receives the template, the dictionary and the page, which gives it access
-			// to the styles registered above. It must be created after those styles exist.
-			var firstPlanTemplate = new DataTemplate ();
-			var firstPlanLoader = new al ();
-			firstPlanLoader.parentValues = new object[] { firstPlanTemplate, resources, this };
-			firstPlanLoader.root = this;
-			((global::Xamarin.Forms.Internals.IDataTemplate) firstPlanTemplate).LoadTemplate = firstPlanLoader.LoadDataTemplate;
+			// Each template's content is built each time the template is used, and looks up the
+			// styles registered above through the page (the second one through its loader).
+			var firstPlanTemplate = CreatePlanOptionTemplate ();
 			resources.Add ("firstPlanTemplate", firstPlanTemplate);
 
 			var secondPlanTemplate = new DataTemplate ();
@@ -232,11 +221,7 @@ namespace ObriMex.Views
 			((global::Xamarin.Forms.Internals.IDataTemplate) secondPlanTemplate).LoadTemplate = secondPlanLoader.LoadDataTemplate;
 			resources.Add ("secondPlanTemplate", secondPlanTemplate);
 
-			var keepPlanTemplate = new DataTemplate ();
-			var keepPlanLoader = new an ();
-			keepPlanLoader.parentValues = new object[] { keepPlanTemplate, resources, this };
-			keepPlanLoader.root = this;
-			((global::Xamarin.Forms.Internals.IDataTemplate) keepPlanTemplate).LoadTemplate = keepPlanLoader.LoadDataTemplate;
+			var keepPlanTemplate = CreateKeepPlanTemplate ();
 			resources.Add ("keepPlanTemplate", keepPlanTemplate);
 
 			// The selector chooses among the three templates for each plan in "Plans". Swapping
@@ -304,9 +289,9 @@ namespace ObriMex.Views
 
 			var averageAmountLabel = new Label ();
 			averageAmountLabel.Style = avgData;
-			// The same "AvgData" value is bound twice. Here it shows the figure in gigabytes with
-			// two decimals, and in the next label it shows the unit text.
-			averageAmountLabel.SetBinding (Label.TextProperty, new Binding ("AvgData", converter: gbytesConverter));
+			// The same "AvgData" value is bound twice. Here it shows the figure, and in the next
+			// label the unit text; both converters pick the same scale (512 MB shows "512 MB").
+			averageAmountLabel.SetBinding (Label.TextProperty, new Binding ("AvgData", converter: readableConverter));
 			averageDataStack.Children.Add (averageAmountLabel);
 
 			var averageUnitLabel = new Label ();

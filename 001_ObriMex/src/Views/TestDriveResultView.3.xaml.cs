@@ -1,22 +1,10 @@
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
-using ObriMex.Helpers;
-using PCLStorage;
-using Xamarin.Forms.Internals;
-using ObriMex.Controllers;
 using ObriMex.Customizations;
-using ObriMex.Validators.Feedbacks;
 
 namespace ObriMex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TestDriveResultView : ContentPage
     {
-		public TestDriveResultView ()
-		{
-			InitializeComponent ();
-		}
-
 		/// <summary>
 		/// Looks in the page's own resources first, then falls back to the application dictionary,
 		/// so a page-level key with the same name overrides the app-wide one.

@@ -1,12 +1,8 @@
-using Microsoft.AppCenter.Analytics;
 using ObriMex.Customizations;
-using Plugin.GoogleAnalytics;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace ObriMex.Views
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class TestDriveResultView : ContentPage
     {
         /// <summary>

@@ -3,6 +3,7 @@ using Xamarin.Forms.Xaml;
 
 namespace ObriMex.Views
 {
+	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class TestDriveResultView : ContentPage
 	{
 		/// <summary>

@@ -13,6 +13,9 @@ namespace ObriMex.Views {
         
         private sealed partial class am {
             
+            internal object[] parentValues;
+            internal object root;
+            
             internal object LoadDataTemplate() {
                 ContentBox optionBox = new ContentBox();
                 optionBox.Style = (Style)LookupResource("OptionBox2");

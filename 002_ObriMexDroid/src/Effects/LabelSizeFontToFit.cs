@@ -4,7 +4,8 @@ using Android.Widget;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
-[assembly: ExportEffect(typeof(ObriMex.Droid.Effects.LabelSizeFontToFit), "LabelSizeFontToFit")]
+[assembly: ResolutionGroupName("ObriMex")]
+[assembly: ExportEffect(typeof(ObriMex.Droid.Effects.LabelSizeFontToFit), "LabelSizeFontToFitEffect")]
 namespace ObriMex.Droid.Effects
 {
     /// <summary>

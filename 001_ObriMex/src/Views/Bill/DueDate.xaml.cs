@@ -7,6 +7,9 @@ namespace ObriMex.Views.Bill
 {
 	public partial class DueDate : StackLayout
 	{
+		public static readonly BindableProperty DateProperty = BindableProperty.Create(nameof(Date), typeof(DateTime), typeof(DueDate), default(DateTime));
+		public static readonly BindableProperty HasDebitProperty = BindableProperty.Create(nameof(HasDebit), typeof(bool), typeof(DueDate), false);
+
 		/// <summary>
 		/// Bindings call SetValue directly and skip this setter, so add no logic to these
 		/// accessors.

@@ -4,12 +4,13 @@ using Xamarin.Forms.Xaml;
 namespace ObriMex.Views
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
-    public partial class WelcomeTutorialView : ContentPage
+    public partial class BalanceDetailsView : ContentPage
     {
         /// <summary>
-        /// Sets no BindingContext; steps and commands bind only once the caller assigns one.
+        /// Four balance tables (money, data, calls, SMS) and a refresh indicator, all bound to
+        /// BalanceDetailsViewModel.
         /// </summary>
-        public WelcomeTutorialView()
+        public BalanceDetailsView()
         {
             InitializeComponent();
         }

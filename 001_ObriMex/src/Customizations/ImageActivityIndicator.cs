@@ -1,0 +1,67 @@
+using System.Windows.Input;
+using Xamarin.Forms;
+
+namespace ObriMex.Customizations
+{
+    /// <summary>
+    /// An image used as activity indicator: ImageStopped at rest; ImageLoading, turning once every
+    /// Speed milliseconds, while IsRunning. A tap runs Command only when AllowTap is true.
+    /// </summary>
+    public class ImageActivityIndicator : ContentView
+    {
+        const string SpinAnimation = "Spin";
+
+        public static readonly BindableProperty ImageStoppedProperty = BindableProperty.Create(nameof(ImageStopped), typeof(string), typeof(ImageActivityIndicator), null, propertyChanged: ImageChanged);
+        public static readonly BindableProperty ImageLoadingProperty = BindableProperty.Create(nameof(ImageLoading), typeof(string), typeof(ImageActivityIndicator), null, propertyChanged: ImageChanged);
+        public static readonly BindableProperty IsRunningProperty = BindableProperty.Create(nameof(IsRunning), typeof(bool), typeof(ImageActivityIndicator), false, propertyChanged: IsRunningChanged);
+        public static readonly BindableProperty AllowTapProperty = BindableProperty.Create(nameof(AllowTap), typeof(bool), typeof(ImageActivityIndicator), true);
+        public static readonly BindableProperty SpeedProperty = BindableProperty.Create(nameof(Speed), typeof(int), typeof(ImageActivityIndicator), 1000);
+        public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(ImageActivityIndicator), null);
+
+        public string ImageStopped { get => (string)GetValue(ImageStoppedProperty); set => SetValue(ImageStoppedProperty, value); }
+        public string ImageLoading { get => (string)GetValue(ImageLoadingProperty); set => SetValue(ImageLoadingProperty, value); }
+        public bool IsRunning { get => (bool)GetValue(IsRunningProperty); set => SetValue(IsRunningProperty, value); }
+        public bool AllowTap { get => (bool)GetValue(AllowTapProperty); set => SetValue(AllowTapProperty, value); }
+        public int Speed { get => (int)GetValue(SpeedProperty); set => SetValue(SpeedProperty, value); }
+        public ICommand Command { get => (ICommand)GetValue(CommandProperty); set => SetValue(CommandProperty, value); }
+
+        readonly Image image = new Image { Aspect = Aspect.AspectFit };
+
+        public ImageActivityIndicator()
+        {
+            Content = image;
+            GestureRecognizers.Add(new TapGestureRecognizer
+            {
+                Command = new Command(() =>
+                {
+                    if (AllowTap && Command != null && Command.CanExecute(null))
+                        Command.Execute(null);
+                })
+            });
+        }
+
+        static void ImageChanged(BindableObject bindable, object oldValue, object newValue) => ((ImageActivityIndicator)bindable).UpdateImage();
+
+        static void IsRunningChanged(BindableObject bindable, object oldValue, object newValue)
+        {
+            var indicator = (ImageActivityIndicator)bindable;
+            indicator.UpdateImage();
+            if (indicator.IsRunning)
+            {
+                indicator.image.Animate(SpinAnimation, new Animation(angle => indicator.image.Rotation = angle, 0, 360),
+                    length: (uint)System.Math.Max(1, indicator.Speed), repeat: () => indicator.IsRunning);
+            }
+            else
+            {
+                indicator.image.AbortAnimation(SpinAnimation);
+                indicator.image.Rotation = 0;
+            }
+        }
+
+        void UpdateImage()
+        {
+            var source = IsRunning ? ImageLoading : ImageStopped;
+            image.Source = string.IsNullOrEmpty(source) ? null : (ImageSource)source;
+        }
+    }
+}

@@ -1,0 +1,370 @@
+// Stands in for the Android head's screen and touch (the Forms renderers, Rg.Plugins.Popup's
+// Android part, the alert dialogs and the browser of a WebView): prints what the app shows and
+// turns typed lines into touches.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Windows.Input;
+using Rg.Plugins.Popup.Services;
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+
+namespace ObriMex.Host
+{
+    public static class Screen
+    {
+        private class Target
+        {
+            public Action Tap;
+            public Action<string> Type;
+            public Action<int> Swipe;
+        }
+
+        private static readonly object subscriber = new object();
+        private static readonly List<Target> targets = new List<Target>();
+        private static readonly List<object> alerts = new List<object>();
+        private static readonly ConditionalWeakTable<WebView, string> loaded = new ConditionalWeakTable<WebView, string>();
+        private static readonly ConditionalWeakTable<Element, Dictionary<object, View>> itemViews = new ConditionalWeakTable<Element, Dictionary<object, View>>();
+        private static Page mainShown, shown;
+        private static VisualElement focused;
+        private static int httpInFlight;
+
+        /// <summary>Alert dialogs come as messages from Page.DisplayAlert / DisplayActionSheet; HTTP calls are counted so a screen waits for them.</summary>
+        public static void Init()
+        {
+            MessagingCenter.Subscribe<Page, AlertArguments>(subscriber, Page.AlertSignalName, (page, args) => { lock (alerts) alerts.Add(args); });
+            MessagingCenter.Subscribe<Page, ActionSheetArguments>(subscriber, Page.ActionSheetSignalName, (page, args) => { lock (alerts) alerts.Add(args); });
+            DiagnosticListener.AllListeners.Subscribe(new Observer<DiagnosticListener>(listener =>
+            {
+                if (listener.Name != "HttpHandlerDiagnosticListener") return;
+                listener.Subscribe(new Observer<KeyValuePair<string, object>>(e =>
+                {
+                    if (e.Key == "System.Net.Http.Request") Interlocked.Increment(ref httpInFlight);
+                    else if (e.Key == "System.Net.Http.Response") Interlocked.Decrement(ref httpInFlight);
+                }), name => name == "System.Net.Http.Request" || name == "System.Net.Http.Response");
+            }));
+        }
+
+        /// <summary>Runs the UI thread until the app has been quiet for 300 ms (no UI work, no HTTP call, no queued task), 20 s at most.</summary>
+        public static void Settle()
+        {
+            var clock = Stopwatch.StartNew();
+            var quietSince = TimeSpan.Zero;
+            while (clock.Elapsed < TimeSpan.FromSeconds(20))
+            {
+                var busy = MainThread.Pump() | ShowPages() | httpInFlight > 0 | ThreadPool.PendingWorkItemCount > 0;
+                if (busy) quietSince = clock.Elapsed;
+                else if (clock.Elapsed - quietSince > TimeSpan.FromMilliseconds(300)) return;
+                Thread.Sleep(10);
+            }
+        }
+
+        private static Page TopPage(Page page)
+        {
+            if (page.Navigation.ModalStack.Count > 0) return TopPage(page.Navigation.ModalStack.Last());
+            return page is IPageContainer<Page> container && container.CurrentPage != null ? TopPage(container.CurrentPage) : page;
+        }
+
+        /// <summary>What the renderers do when a page comes on screen or leaves it, and a browser's loading of a web view's address.</summary>
+        private static bool ShowPages()
+        {
+            var main = Application.Current?.MainPage;
+            if (main == null) return false;
+            var changed = false;
+            if (main != mainShown)
+            {
+                mainShown?.SendDisappearing();
+                main.IsPlatformEnabled = true;
+                mainShown = main;
+                main.SendAppearing();
+                changed = true;
+            }
+            var top = TopPage(main);
+            if (top != shown)
+            {
+                if (shown != null && shown != top) shown.SendDisappearing();
+                top.IsPlatformEnabled = true;
+                shown = top;
+                top.SendAppearing();
+                changed = true;
+            }
+            foreach (var page in PopupNavigation.Instance.PopupStack.Cast<Page>().Append(top).ToList())
+            {
+                page.IsPlatformEnabled = true;
+                foreach (var web in ((IElementController)page).Descendants().OfType<WebView>().ToList())
+                {
+                    var url = (web.Source as UrlWebViewSource)?.Url;
+                    if (!string.IsNullOrWhiteSpace(url) && (!loaded.TryGetValue(web, out var was) || was != url))
+                    {
+                        Navigate(web, url);
+                        changed = true;
+                    }
+                }
+            }
+            return changed;
+        }
+
+        /// <summary>A browser going to an address: Navigating (which the app may cancel), then Navigated.</summary>
+        private static void Navigate(WebView web, string url)
+        {
+            if (!loaded.TryGetValue(web, out _))
+                web.EvalRequested += (s, e) => Console.WriteLine("JS " + (e.Script.Length > 100 ? e.Script.Substring(0, 100) + "..." : e.Script));
+            loaded.AddOrUpdate(web, url);
+            var source = new UrlWebViewSource { Url = url };
+            var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, source, url);
+            web.SendNavigating(navigating);
+            if (navigating.Cancel)
+            {
+                Console.WriteLine("WEB " + url + " (cancelled by the app)");
+                return;
+            }
+            Console.WriteLine("WEB " + url);
+            if ((web.Source as UrlWebViewSource)?.Url != url)
+                ((IElementController)web).SetValueFromRenderer(WebView.SourceProperty, source);
+            web.SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, source, url, WebNavigationResult.Success));
+        }
+
+        public static void Print()
+        {
+            targets.Clear();
+            Console.WriteLine("----");
+            var main = Application.Current?.MainPage;
+            if (main == null)
+                Console.WriteLine("(no page)");
+            else
+            {
+                var top = TopPage(main);
+                var popup = PopupNavigation.Instance.PopupStack.LastOrDefault();
+                object alert;
+                lock (alerts) alert = alerts.FirstOrDefault();
+                var stack = main is NavigationPage nav ? string.Join(" > ", nav.Navigation.NavigationStack.Select(p => p.GetType().Name)) : main.GetType().Name;
+                Console.WriteLine("page " + top.GetType().Name + (string.IsNullOrEmpty(top.Title) ? "" : " \"" + top.Title + "\"") + "   (" + stack + ")");
+                var live = popup == null && alert == null;
+                if (main is NavigationPage && NavigationPage.GetHasNavigationBar(top))
+                    foreach (var item in top.ToolbarItems)
+                        Line(1, Number(live, new Target { Tap = () => ((IMenuItemController)item).Activate() }) + "toolbar " + (item.Text ?? Name(item.IconImageSource)));
+                Walk(top, 1, live);
+                if (popup != null)
+                {
+                    Console.WriteLine("popup " + popup.GetType().Name);
+                    Walk(popup, 1, alert == null);
+                }
+                if (alert is AlertArguments a)
+                    Console.WriteLine("alert " + Quote(a.Title) + ": " + a.Message + "   (" + string.Join(", ", new[] { a.Accept == null ? null : "alert yes = " + Quote(a.Accept), a.Cancel == null ? null : "alert no = " + Quote(a.Cancel) }.Where(c => c != null)) + ")");
+                else if (alert is ActionSheetArguments sheet)
+                    Console.WriteLine("choices \"" + sheet.Title + "\": " + string.Join(", ", SheetChoices(sheet).Select((c, i) => "alert " + (i + 1) + " = \"" + c + "\"")));
+            }
+            Console.WriteLine("----");
+            Console.Out.Flush();
+        }
+
+        private static void Line(int depth, string text) => Console.WriteLine(new string(' ', depth * 2) + text);
+
+        private static string Number(bool live, Target target)
+        {
+            if (!live) return "";
+            targets.Add(target);
+            return "[" + targets.Count + "] ";
+        }
+
+        private static string Name(ImageSource source) =>
+            source is FileImageSource file ? file.File : source is UriImageSource uri ? uri.Uri?.ToString() : source?.GetType().Name;
+
+        private static PropertyInfo PropertyOf(object o, string name) =>
+            o.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance).FirstOrDefault(p => p.Name == name && p.GetIndexParameters().Length == 0);
+
+        private static object Property(object o, string name) => PropertyOf(o, name)?.GetValue(o);
+
+        private static string Quote(object text) => "\"" + text?.ToString().Replace("\r", "").Replace("\n", "\\n") + "\"";
+
+        /// <summary>Prints a visible element and what is inside it; touchable ones get a number when live.</summary>
+        private static void Walk(Element element, int depth, bool live)
+        {
+            if (element is VisualElement visual && !visual.IsVisible) return;
+            var view = element as View;
+            var tap = view?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
+            var tapTarget = tap == null ? null : new Target { Tap = () => tap.SendTapped(view) };
+            var tapNumber = tap == null ? "" : Number(live, tapTarget);
+            switch (element)
+            {
+                case Label label:
+                    var text = label.FormattedText != null ? string.Concat(label.FormattedText.Spans.Select(s => s.Text)) : label.Text;
+                    if (!string.IsNullOrWhiteSpace(text) || tap != null) Line(depth, tapNumber + Quote(text));
+                    return;
+                case Button button:
+                    Line(depth, Number(live, new Target { Tap = () => Press(button) }) + "button " + Quote(button.Text ?? Name(button.ImageSource)) + (button.IsEnabled ? "" : " (disabled)"));
+                    return;
+                case InputView input:
+                    Line(depth, Number(live, new Target { Type = t => Type(input, t) }) + input.GetType().Name + " " + Quote(Property(input, "Placeholder")) + ": " + Quote(Property(input, "Text"))
+                        + (input is Entry entry && entry.IsPassword ? " (password)" : "") + (input.IsReadOnly ? " (read-only)" : ""));
+                    return;
+                case ActivityIndicator indicator:
+                    if (indicator.IsRunning) Line(depth, "(busy)");
+                    return;
+                case WebView web:
+                    Line(depth, "web " + ((web.Source as UrlWebViewSource)?.Url ?? (web.Source is HtmlWebViewSource ? "(html)" : "")));
+                    return;
+                case Image image:
+                    if (image.Source != null) Line(depth, tapNumber + "image " + Name(image.Source));
+                    return;
+                case ListView list:
+                    var cells = ((ITemplatedItemsView<Cell>)list).TemplatedItems;
+                    for (var i = 0; i < cells.Count; i++)
+                    {
+                        var cell = cells[i];
+                        var index = i;
+                        Line(depth, Number(live, new Target { Tap = () => list.NotifyRowTapped(index, cell) }) + "item:");
+                        if (cell is ViewCell viewCell) Walk(viewCell.View, depth + 1, live);
+                        else if (cell is TextCell textCell) Line(depth + 1, Quote(textCell.Text) + (string.IsNullOrEmpty(textCell.Detail) ? "" : " " + Quote(textCell.Detail)));
+                    }
+                    return;
+            }
+
+            // The app's own controls, told by what they carry: an image source, a text with a placeholder,
+            // a command, items from a template.
+            var command = view == null ? null : Property(view, "Command") as ICommand;
+            var parameter = command == null ? null : Property(view, "CommandParameter");
+            var commandNumber = command == null || tap != null ? "" : Number(live, new Target { Tap = () => { if (view.IsEnabled && command.CanExecute(parameter)) command.Execute(parameter); } });
+            var textProperty = view == null || view is Layout ? null : PropertyOf(view, "Text");
+            if (view != null && Property(view, "Source") is ImageSource source)
+            {
+                Line(depth, tapNumber + commandNumber + "image " + Name(source));
+                return;
+            }
+            if (textProperty?.PropertyType == typeof(string) && PropertyOf(view, "Placeholder") != null && textProperty.CanWrite)
+            {
+                Line(depth, Number(live, new Target { Type = t => textProperty.SetValue(view, t) }) + view.GetType().Name + " " + Quote(Property(view, "Placeholder")) + ": " + Quote(textProperty.GetValue(view)));
+                return;
+            }
+            if (tap != null || command != null)
+                Line(depth++, tapNumber + commandNumber + "tap " + element.GetType().Name + (textProperty?.GetValue(view) is string t ? " " + Quote(t) : "") + (view.IsEnabled ? ":" : " (disabled):"));
+            if (!(element is Layout) && Property(element, "ItemsSource") is IEnumerable items && Property(element, "ItemTemplate") is DataTemplate template)
+            {
+                var all = items.Cast<object>().ToList();
+                if (Property(element, "Position") is int position)
+                {
+                    Line(depth, Number(live, new Target { Swipe = step => element.GetType().GetProperty("Position").SetValue(element, Math.Max(0, Math.Min(all.Count - 1, position + step))) })
+                        + "carousel " + (position + 1) + "/" + all.Count + ":");
+                    all = all.Skip(position).Take(1).ToList();
+                }
+                foreach (var item in all) Walk(ItemView(element, item, template), depth + 1, live);
+                return;
+            }
+            foreach (var child in element.LogicalChildren.ToList()) Walk(child, depth, live);
+        }
+
+        /// <summary>An item's view, made from the template once and kept, as a renderer keeps its cells.</summary>
+        private static View ItemView(Element owner, object item, DataTemplate template)
+        {
+            var views = itemViews.GetOrCreateValue(owner);
+            if (!views.TryGetValue(item, out var view))
+            {
+                var chosen = template is DataTemplateSelector selector ? selector.SelectTemplate(item, owner) : template;
+                var content = chosen.CreateContent();
+                view = content as View ?? (content as ViewCell)?.View;
+                view.BindingContext = item;
+                view.Parent = owner;
+                views[item] = view;
+            }
+            return view;
+        }
+
+        /// <summary>A finger on a button: pressed, released, clicked.</summary>
+        private static void Press(Button button)
+        {
+            if (!button.IsEnabled) { Console.WriteLine("(the button is disabled)"); return; }
+            button.SendPressed();
+            button.SendReleased();
+            button.SendClicked();
+        }
+
+        /// <summary>The keyboard: the field takes the focus, is emptied and gets the text one key at a time.</summary>
+        private static void Type(InputView input, string text)
+        {
+            if (focused != null && focused != input) ((IElementController)focused).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+            focused = input;
+            ((IElementController)input).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);
+            ((IElementController)input).SetValueFromRenderer(InputView.TextProperty, "");
+            foreach (var key in text)
+                ((IElementController)input).SetValueFromRenderer(InputView.TextProperty, (input.Text ?? "") + key);
+        }
+
+        private static List<string> SheetChoices(ActionSheetArguments sheet) =>
+            new[] { sheet.Destruction }.Concat(sheet.Buttons ?? Enumerable.Empty<string>()).Append(sheet.Cancel).Where(c => c != null).ToList();
+
+        /// <summary>tap N, type N text, swipe N [back], back, web URL, alert yes|no|N.</summary>
+        public static void Command(string verb, string rest)
+        {
+            object alert;
+            lock (alerts) alert = alerts.FirstOrDefault();
+            var words = rest.Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+            Target target = words.Length > 0 && int.TryParse(words[0], out var n) && n >= 1 && n <= targets.Count ? targets[n - 1] : null;
+            switch (verb)
+            {
+                case "alert":
+                    if (alert == null) { Console.WriteLine("(no alert is open)"); return; }
+                    if (alert is AlertArguments a) Answer(alert, () => a.SetResult(a.Accept != null && (rest == "yes" || rest == "1" || string.Equals(rest, a.Accept, StringComparison.OrdinalIgnoreCase))));
+                    else if (alert is ActionSheetArguments sheet)
+                    {
+                        var choices = SheetChoices(sheet);
+                        if (int.TryParse(rest, out var choice) && choice >= 1 && choice <= choices.Count) Answer(alert, () => sheet.SetResult(choices[choice - 1]));
+                        else Console.WriteLine("(choose alert 1.." + choices.Count + ")");
+                    }
+                    return;
+                case "back":
+                    Back(alert);
+                    return;
+                case "web":
+                    var shown = PopupNavigation.Instance.PopupStack.Cast<Page>().LastOrDefault() ?? (Application.Current?.MainPage == null ? null : TopPage(Application.Current.MainPage));
+                    var web = shown == null ? null : ((IElementController)shown).Descendants().OfType<WebView>().FirstOrDefault(w => w.IsVisible);
+                    if (web == null) Console.WriteLine("(no web view is shown)");
+                    else Navigate(web, rest);
+                    return;
+            }
+            if (alert != null) { Console.WriteLine("(an alert is open: alert yes|no|N, or back)"); return; }
+            if (verb == "tap" && target?.Tap != null) target.Tap();
+            else if (verb == "type" && target?.Type != null) target.Type(words.Length > 1 ? words[1] : "");
+            else if (verb == "swipe" && target?.Swipe != null) target.Swipe(words.Length > 1 && words[1] == "back" ? -1 : 1);
+            else if (verb == "tap" || verb == "type" || verb == "swipe") Console.WriteLine("(nothing to " + verb + " at " + rest + ")");
+            else Console.WriteLine("(commands: tap N, type N text, swipe N [back], back, web URL, alert yes|no|N, push JSON, link URL, resume, quit)");
+        }
+
+        private static void Answer(object alert, Action result)
+        {
+            lock (alerts) alerts.Remove(alert);
+            result();
+        }
+
+        /// <summary>The Android back button: closes an alert, else the top popup (Popup.SendBackPressed), else the page's (Forms' OnBackPressed); at the root the app goes away.</summary>
+        private static void Back(object alert)
+        {
+            if (alert is AlertArguments a) { Answer(alert, () => a.SetResult(false)); return; }
+            if (alert is ActionSheetArguments sheet) { Answer(alert, () => sheet.SetResult(sheet.Cancel)); return; }
+            var popup = PopupNavigation.Instance.PopupStack.LastOrDefault();
+            if (popup != null)
+            {
+                if (!popup.SendBackButtonPressed()) Device.BeginInvokeOnMainThread(async () => await PopupNavigation.Instance.PopAsync());
+                return;
+            }
+            var main = Application.Current?.MainPage;
+            if (main != null && main.SendBackButtonPressed()) return;
+            Console.WriteLine("(back at the first page: the app closes)");
+            Application.Current?.SendSleep();
+            Program.Exit(0);
+        }
+
+        private class Observer<T> : IObserver<T>
+        {
+            private readonly Action<T> next;
+            public Observer(Action<T> next) { this.next = next; }
+            public void OnNext(T value) => next(value);
+            public void OnError(Exception error) { }
+            public void OnCompleted() { }
+        }
+    }
+}

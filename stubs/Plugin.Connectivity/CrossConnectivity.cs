@@ -1,0 +1,14 @@
+// Stand-in for the Xam.Plugin.Connectivity package (not served by any registry): the device is
+// taken as connected unless a test says otherwise.
+namespace Plugin.Connectivity
+{
+    public class ConnectivityState
+    {
+        public bool IsConnected { get; set; } = true;
+    }
+
+    public static class CrossConnectivity
+    {
+        public static ConnectivityState Current { get; } = new ConnectivityState();
+    }
+}
