@@ -2,8 +2,10 @@
 // starts the shared app as MainActivity.OnCreate does, hands it push notifications and app links
 // as MainActivity does, and sends it the Android lifecycle. Screen and touch are in Screen.cs.
 //
-//   dotnet run --project stubs/Host [-- --push '<PushNotification JSON>'] [-- --link 'scheme://host?k=v']
+//   dotnet run --project stubs/Host [-- --push '<PushNotification JSON>' --link 'scheme://host?k=v']
 //   OBRIMEX_HOME=<folder> keeps the app's database and preferences there (default: ~/Documents).
+//   Typed lines (an empty one just shows the screen again): tap N, type N text, swipe N [back], back,
+//   web URL, alert yes|no|N, push JSON, link URL, resume, quit.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,14 +35,34 @@ namespace ObriMex.Host
                 else { Console.Error.WriteLine("usage: Host [--push JSON] [--link URL]"); return 2; }
             }
 
+            Start(push, link);
+            Screen.Settle();
+            Screen.Print();
+            string line;
+            while ((line = Console.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line.StartsWith("#")) continue;
+                if (line == "quit") break;
+                if (line.Length > 0) Run(line);
+                Screen.Settle();
+                Screen.Print();
+            }
+            Exit(0);
+            return 0;
+        }
+
+        /// <summary>MainActivity.OnCreate then OnStart, on the calling thread, which becomes the UI thread.</summary>
+        public static App Start(string push = null, string link = null)
+        {
             // The app keeps its database and preferences in the Personal folder (on Linux the XDG documents
             // folder, ~/Documents); OBRIMEX_HOME points it elsewhere. It exists on a phone, so it is made here.
             var home = Environment.GetEnvironmentVariable("OBRIMEX_HOME");
             if (!string.IsNullOrEmpty(home)) Environment.SetEnvironmentVariable("XDG_DOCUMENTS_DIR", Path.GetFullPath(home));
             Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.DoNotVerify));
 
-            // OnCreate: the intent's push payload is read first; then Forms.Init, the dependencies,
-            // the device details (filled before anything reads them) and LoadApplication(new App(push)).
+            // OnCreate: the intent's push payload is read first; then Forms.Init, the dependencies, the
+            // device details (filled before anything reads them) and LoadApplication(new App(push)); HandleUrl.
             var pushNotification = push == null ? null : JsonConvert.DeserializeObject<PushNotification>(push);
             MainThread.Install();
             FormsPlatform.Init();
@@ -53,21 +75,7 @@ namespace ObriMex.Host
 
             // Activity OnStart after a create: Forms sends the app its start.
             app.SendStart();
-            Screen.Settle();
-            Screen.Print();
-
-            string line;
-            while ((line = Console.ReadLine()) != null)
-            {
-                line = line.Trim();
-                if (line.Length == 0 || line.StartsWith("#")) continue;
-                if (line == "quit") break;
-                Run(line);
-                Screen.Settle();
-                Screen.Print();
-            }
-            Exit(0);
-            return 0;
+            return app;
         }
 
         public static void Exit(int code)
@@ -76,7 +84,8 @@ namespace ObriMex.Host
             Environment.Exit(code);
         }
 
-        private static void Run(string line)
+        /// <summary>One typed line: the Android lifecycle and intents here, touches in Screen.</summary>
+        public static void Run(string line)
         {
             var space = line.IndexOf(' ');
             var verb = space < 0 ? line : line.Substring(0, space);

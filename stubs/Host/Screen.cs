@@ -9,7 +9,6 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Threading;
-using System.Windows.Input;
 using Rg.Plugins.Popup.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -50,18 +49,41 @@ namespace ObriMex.Host
             }));
         }
 
-        /// <summary>Runs the UI thread until the app has been quiet for 300 ms (no UI work, no HTTP call, no queued task), 20 s at most.</summary>
+        /// <summary>
+        /// Runs the UI thread until the app has been quiet for 300 ms: no UI work, no HTTP call, no queued
+        /// task and no short one-shot timer (a Task.Delay of the app) pending. 30 s at most.
+        /// </summary>
         public static void Settle()
         {
             var clock = Stopwatch.StartNew();
             var quietSince = TimeSpan.Zero;
-            while (clock.Elapsed < TimeSpan.FromSeconds(20))
+            while (clock.Elapsed < TimeSpan.FromSeconds(30))
             {
-                var busy = MainThread.Pump() | ShowPages() | httpInFlight > 0 | ThreadPool.PendingWorkItemCount > 0;
-                if (busy) quietSince = clock.Elapsed;
-                else if (clock.Elapsed - quietSince > TimeSpan.FromMilliseconds(300)) return;
+                if (MainThread.Pump() | ShowPages() | httpInFlight > 0 | ThreadPool.PendingWorkItemCount > 0 | DelayPending())
+                    quietSince = clock.Elapsed;
+                else if (clock.Elapsed - quietSince > TimeSpan.FromMilliseconds(300))
+                    return;
                 Thread.Sleep(10);
             }
+        }
+
+        private static readonly Type timerQueue = typeof(Timer).Assembly.GetType("System.Threading.TimerQueue");
+        private static readonly Type queueTimer = typeof(Timer).Assembly.GetType("System.Threading.TimerQueueTimer");
+
+        /// <summary>Whether the runtime's timer queues hold a one-shot timer of 5 s or less (read from its internals).</summary>
+        private static bool DelayPending()
+        {
+            try
+            {
+                object Field(Type type, object o, string name) => type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+                foreach (var queue in (Array)timerQueue.GetProperty("Instances", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static).GetValue(null))
+                    foreach (var list in new[] { "_shortTimers", "_longTimers" })
+                        for (var timer = Field(timerQueue, queue, list); timer != null; timer = Field(queueTimer, timer, "_next"))
+                            if ((uint)Field(queueTimer, timer, "_period") == uint.MaxValue && (uint)Field(queueTimer, timer, "_dueTime") <= 5000 && !(bool)Field(queueTimer, timer, "_canceled"))
+                                return true;
+            }
+            catch (Exception) { }
+            return false;
         }
 
         private static Page TopPage(Page page)
@@ -188,8 +210,7 @@ namespace ObriMex.Host
             if (element is VisualElement visual && !visual.IsVisible) return;
             var view = element as View;
             var tap = view?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault();
-            var tapTarget = tap == null ? null : new Target { Tap = () => tap.SendTapped(view) };
-            var tapNumber = tap == null ? "" : Number(live, tapTarget);
+            var tapNumber = tap == null ? "" : Number(live, new Target { Tap = () => { if (view.IsEnabled) tap.SendTapped(view); else Console.WriteLine("(disabled)"); } });
             switch (element)
             {
                 case Label label:
@@ -226,33 +247,35 @@ namespace ObriMex.Host
             }
 
             // The app's own controls, told by what they carry: an image source, a text with a placeholder,
-            // a command, items from a template.
-            var command = view == null ? null : Property(view, "Command") as ICommand;
-            var parameter = command == null ? null : Property(view, "CommandParameter");
-            var commandNumber = command == null || tap != null ? "" : Number(live, new Target { Tap = () => { if (view.IsEnabled && command.CanExecute(parameter)) command.Execute(parameter); } });
+            // items from a template. Their touches are buttons and tap gestures, like the rest.
             var textProperty = view == null || view is Layout ? null : PropertyOf(view, "Text");
             if (view != null && Property(view, "Source") is ImageSource source)
             {
-                Line(depth, tapNumber + commandNumber + "image " + Name(source));
+                Line(depth, tapNumber + "image " + Name(source));
                 return;
             }
-            if (textProperty?.PropertyType == typeof(string) && PropertyOf(view, "Placeholder") != null && textProperty.CanWrite)
+            if (textProperty?.PropertyType == typeof(string) && textProperty.CanWrite && PropertyOf(view, "Placeholder") != null)
             {
                 Line(depth, Number(live, new Target { Type = t => textProperty.SetValue(view, t) }) + view.GetType().Name + " " + Quote(Property(view, "Placeholder")) + ": " + Quote(textProperty.GetValue(view)));
                 return;
             }
-            if (tap != null || command != null)
-                Line(depth++, tapNumber + commandNumber + "tap " + element.GetType().Name + (textProperty?.GetValue(view) is string t ? " " + Quote(t) : "") + (view.IsEnabled ? ":" : " (disabled):"));
+            if (tap != null)
+                Line(depth++, tapNumber + "tap " + element.GetType().Name + (view.IsEnabled ? ":" : " (disabled):"));
             if (!(element is Layout) && Property(element, "ItemsSource") is IEnumerable items && Property(element, "ItemTemplate") is DataTemplate template)
             {
                 var all = items.Cast<object>().ToList();
+                var count = all.Count;
                 if (Property(element, "Position") is int position)
                 {
-                    Line(depth, Number(live, new Target { Swipe = step => element.GetType().GetProperty("Position").SetValue(element, Math.Max(0, Math.Min(all.Count - 1, position + step))) })
-                        + "carousel " + (position + 1) + "/" + all.Count + ":");
+                    Line(depth, Number(live, new Target { Swipe = step => PropertyOf(element, "Position").SetValue(element, Math.Max(0, Math.Min(count - 1, position + step))) })
+                        + "carousel " + (position + 1) + "/" + count + ":");
                     all = all.Skip(position).Take(1).ToList();
                 }
-                foreach (var item in all) Walk(ItemView(element, item, template), depth + 1, live);
+                foreach (var item in all)
+                {
+                    try { Walk(ItemView(element, item, template), depth + 1, live); }
+                    catch (Exception e) { Line(depth + 1, "! item not shown: " + e.GetBaseException().Message); }
+                }
                 return;
             }
             foreach (var child in element.LogicalChildren.ToList()) Walk(child, depth, live);
@@ -277,7 +300,7 @@ namespace ObriMex.Host
         /// <summary>A finger on a button: pressed, released, clicked.</summary>
         private static void Press(Button button)
         {
-            if (!button.IsEnabled) { Console.WriteLine("(the button is disabled)"); return; }
+            if (!button.IsEnabled) { Console.WriteLine("(disabled)"); return; }
             button.SendPressed();
             button.SendReleased();
             button.SendClicked();
@@ -286,6 +309,7 @@ namespace ObriMex.Host
         /// <summary>The keyboard: the field takes the focus, is emptied and gets the text one key at a time.</summary>
         private static void Type(InputView input, string text)
         {
+            if (!input.IsEnabled || input.IsReadOnly) { Console.WriteLine("(disabled)"); return; }
             if (focused != null && focused != input) ((IElementController)focused).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
             focused = input;
             ((IElementController)input).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, true);

@@ -36,6 +36,9 @@ namespace Rg.Plugins.Popup.Pages
         public bool SendBackgroundClicked() => OnBackgroundClicked();
 
         protected virtual bool OnBackgroundClicked() => true;
+
+        /// <summary>Back closes the popup unless a page says otherwise.</summary>
+        protected override bool OnBackButtonPressed() => false;
     }
 }
 

@@ -149,7 +149,7 @@ namespace ObriMex.ViewModels
             }
 
             transaction.Data.CardToken = obj.Token;
-            transaction.Data.CardBrand = obj.BrandCode;
+            transaction.Data.CardBrand = obj.Brand;
             transaction.Data.CardNumber = obj.Mask;
             transaction.Data.CardType = obj.CardType;
             transaction.Data.Mask = obj.Mask;
@@ -179,7 +179,7 @@ namespace ObriMex.ViewModels
             }
 
             transaction.Data.CardToken = obj.Token;
-            transaction.Data.CardBrand = obj.BrandCode;
+            transaction.Data.CardBrand = obj.Brand;
             transaction.Data.CardNumber = obj.Mask;
             transaction.Data.CardDueDate = obj.DueDate;
             transaction.Data.CardType = obj.CardType;
