@@ -4,7 +4,7 @@
 //
 //   dotnet run --project stubs/Host [-- --push '<PushNotification JSON>' --link 'scheme://host?k=v']
 //   OBRIMEX_HOME=<folder> keeps the app's database and preferences there (default: ~/Documents).
-//   Typed lines (an empty one just shows the screen again): tap N, type N text, swipe N [back], back,
+//   Typed lines (an empty one just shows the screen again): tap N, type N text, swipe N [back], back, done,
 //   web URL, alert yes|no|N, push JSON, link URL, resume, quit.
 using System;
 using System.Collections.Generic;

@@ -51,7 +51,8 @@ namespace ObriMex.Host
 
         /// <summary>
         /// Runs the UI thread until the app has been quiet for 300 ms: no UI work, no HTTP call, no queued
-        /// task and no short one-shot timer (a Task.Delay of the app) pending. 30 s at most.
+        /// task, no task running on the pool (a page built on a worker thread) and no short one-shot timer
+        /// (a Task.Delay of the app) pending. 30 s at most.
         /// </summary>
         public static void Settle()
         {
@@ -59,12 +60,27 @@ namespace ObriMex.Host
             var quietSince = TimeSpan.Zero;
             while (clock.Elapsed < TimeSpan.FromSeconds(30))
             {
-                if (MainThread.Pump() | ShowPages() | httpInFlight > 0 | ThreadPool.PendingWorkItemCount > 0 | DelayPending())
+                if (MainThread.Pump() | ShowPages() | httpInFlight > 0 | ThreadPool.PendingWorkItemCount > 0 | PoolWorking() | DelayPending())
                     quietSince = clock.Elapsed;
                 else if (clock.Elapsed - quietSince > TimeSpan.FromMilliseconds(300))
                     return;
                 Thread.Sleep(10);
             }
+        }
+
+        private static readonly Type pool = typeof(ThreadPool).Assembly.GetType("System.Threading.PortableThreadPool");
+
+        /// <summary>Whether a pool thread is running a work item (the pool's NumProcessingWork, read from its internals).</summary>
+        private static bool PoolWorking()
+        {
+            try
+            {
+                const BindingFlags any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+                var separated = pool.GetField("_separated", any).GetValue(pool.GetField("ThreadPoolInstance", any).GetValue(null));
+                var counts = separated.GetType().GetField("counts", any).GetValue(separated);
+                return Convert.ToInt32(counts.GetType().GetProperty("NumProcessingWork", any).GetValue(counts)) > 0;
+            }
+            catch (Exception) { return false; }
         }
 
         private static readonly Type timerQueue = typeof(Timer).Assembly.GetType("System.Threading.TimerQueue");
@@ -135,7 +151,7 @@ namespace ObriMex.Host
         private static void Navigate(WebView web, string url)
         {
             if (!loaded.TryGetValue(web, out _))
-                web.EvalRequested += (s, e) => Console.WriteLine("JS " + (e.Script.Length > 100 ? e.Script.Substring(0, 100) + "..." : e.Script));
+                web.EvalRequested += (s, e) => Console.WriteLine("JS " + e.Script);
             loaded.AddOrUpdate(web, url);
             var source = new UrlWebViewSource { Url = url };
             var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, source, url);
@@ -149,6 +165,37 @@ namespace ObriMex.Host
             if ((web.Source as UrlWebViewSource)?.Url != url)
                 ((IElementController)web).SetValueFromRenderer(WebView.SourceProperty, source);
             web.SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, source, url, WebNavigationResult.Success));
+        }
+
+        private static readonly System.Net.Http.HttpClient browser = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(15) };
+
+        /// <summary>
+        /// `web URL` on a page that holds a form sending to URL (its address without the query): the form is
+        /// submitted as a browser does, its fields posted with the URL's query as what the user typed on the
+        /// page; the browser follows the server's redirects and the web view ends where they lead.
+        /// </summary>
+        private static bool Submit(WebView web, string url)
+        {
+            var html = (web.Source as HtmlWebViewSource)?.Html;
+            var action = html == null ? null : System.Text.RegularExpressions.Regex.Match(html, @"<form[^>]*action=['""]([^'""]*)['""]");
+            if (action == null || !action.Success || action.Groups[1].Value != url.Split('?')[0]) return false;
+            var fields = System.Text.RegularExpressions.Regex.Matches(html, @"<input[^>]*name=['""]([^'""]*)['""][^>]*value=['""]([^'""]*)['""]")
+                .Cast<System.Text.RegularExpressions.Match>().Select(m => new KeyValuePair<string, string>(m.Groups[1].Value, m.Groups[2].Value))
+                .Concat(new Uri(url).Query.TrimStart('?').Split('&', StringSplitOptions.RemoveEmptyEntries).Select(p => p.Split('=', 2))
+                    .Select(kv => new KeyValuePair<string, string>(Uri.UnescapeDataString(kv[0]), kv.Length > 1 ? Uri.UnescapeDataString(kv[1]) : "")));
+            var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, new UrlWebViewSource { Url = action.Groups[1].Value }, action.Groups[1].Value);
+            web.SendNavigating(navigating);
+            if (navigating.Cancel) { Console.WriteLine("WEB POST " + action.Groups[1].Value + " (cancelled by the app)"); return true; }
+            string landed;
+            var result = WebNavigationResult.Success;
+            try { landed = browser.PostAsync(action.Groups[1].Value, new System.Net.Http.FormUrlEncodedContent(fields)).GetAwaiter().GetResult().RequestMessage.RequestUri.ToString(); }
+            catch (Exception e) { landed = action.Groups[1].Value; result = WebNavigationResult.Failure; Console.WriteLine("! " + e.GetBaseException().Message); }
+            Console.WriteLine("WEB POST " + action.Groups[1].Value + " -> " + landed);
+            var source = new UrlWebViewSource { Url = landed };
+            loaded.AddOrUpdate(web, landed);
+            ((IElementController)web).SetValueFromRenderer(WebView.SourceProperty, source);
+            web.SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, source, landed, result));
+            return true;
         }
 
         public static void Print()
@@ -229,6 +276,12 @@ namespace ObriMex.Host
                     return;
                 case WebView web:
                     Line(depth, "web " + ((web.Source as UrlWebViewSource)?.Url ?? (web.Source is HtmlWebViewSource ? "(html)" : "")));
+                    return;
+                case ObriMex.Customizations.PdfView pdf:
+                    Line(depth, "pdf " + pdf.Uri);
+                    return;
+                case Microcharts.Forms.ChartView chart:
+                    Line(depth, "chart " + string.Join(" ", chart.Chart?.Entries?.Select(e => e.Value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture)) ?? new string[0]));
                     return;
                 case Image image:
                     if (image.Source != null) Line(depth, tapNumber + "image " + Name(image.Source));
@@ -321,7 +374,7 @@ namespace ObriMex.Host
         private static List<string> SheetChoices(ActionSheetArguments sheet) =>
             new[] { sheet.Destruction }.Concat(sheet.Buttons ?? Enumerable.Empty<string>()).Append(sheet.Cancel).Where(c => c != null).ToList();
 
-        /// <summary>tap N, type N text, swipe N [back], back, web URL, alert yes|no|N.</summary>
+        /// <summary>tap N, type N text, swipe N [back], back, done, web URL, alert yes|no|N.</summary>
         public static void Command(string verb, string rest)
         {
             object alert;
@@ -343,11 +396,18 @@ namespace ObriMex.Host
                 case "back":
                     Back(alert);
                     return;
+                case "done":
+                    // The keyboard's Done key, as Android's EntryRenderer takes it: the field loses the focus, then Completed.
+                    if (focused == null) { Console.WriteLine("(no field has the focus)"); return; }
+                    ((IElementController)focused).SetValueFromRenderer(VisualElement.IsFocusedPropertyKey, false);
+                    (focused as IEntryController)?.SendCompleted();
+                    focused = null;
+                    return;
                 case "web":
                     var shown = PopupNavigation.Instance.PopupStack.Cast<Page>().LastOrDefault() ?? (Application.Current?.MainPage == null ? null : TopPage(Application.Current.MainPage));
                     var web = shown == null ? null : ((IElementController)shown).Descendants().OfType<WebView>().FirstOrDefault(w => w.IsVisible);
                     if (web == null) Console.WriteLine("(no web view is shown)");
-                    else Navigate(web, rest);
+                    else if (!Submit(web, rest)) Navigate(web, rest);
                     return;
             }
             if (alert != null) { Console.WriteLine("(an alert is open: alert yes|no|N, or back)"); return; }
@@ -355,7 +415,7 @@ namespace ObriMex.Host
             else if (verb == "type" && target?.Type != null) target.Type(words.Length > 1 ? words[1] : "");
             else if (verb == "swipe" && target?.Swipe != null) target.Swipe(words.Length > 1 && words[1] == "back" ? -1 : 1);
             else if (verb == "tap" || verb == "type" || verb == "swipe") Console.WriteLine("(nothing to " + verb + " at " + rest + ")");
-            else Console.WriteLine("(commands: tap N, type N text, swipe N [back], back, web URL, alert yes|no|N, push JSON, link URL, resume, quit)");
+            else Console.WriteLine("(commands: tap N, type N text, swipe N [back], back, done, web URL, alert yes|no|N, push JSON, link URL, resume, quit)");
         }
 
         private static void Answer(object alert, Action result)

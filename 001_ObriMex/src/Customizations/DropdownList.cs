@@ -252,10 +252,9 @@ namespace ObriMex.Customizations
         {
             entry.HorizontalOptions = LayoutOptions.FillAndExpand;
             entry.HeightRequest = 48;
-            // Setting Text here can raise TextChanged, which calls Collapse; that does nothing
-            // while the list is collapsed.
-            entry.Text = "";
-            
+            // Text is left unset: a value set here would win over the EntryStyle's setters, so its
+            // Text and IsValid bindings would never apply.
+
             // Focusing toggles the list, and that only happens when there are items to show.
             entry.Focused += (sender, e) =>
             {

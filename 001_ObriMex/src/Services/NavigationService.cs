@@ -45,10 +45,11 @@ namespace ObriMex.Services
                         // The flag is raised only when the popup being opened is the maintenance
                         // one. Other popups leave it false and can still be replaced.
                         openingMaintenance = typeof(TViewModel) == typeof(MaintenancePopupViewModel);
-                        // Replaces the top popup rather than stacking a new one on it.
-                        // PopPopupAsync only queues the pop on the main thread, so the awaited
-                        // task ends once the pop is queued, not once it has run.
-                        await PopPopupAsync();
+                        // Replaces the top popup rather than stacking a new one on it. Popped
+                        // here on the main thread, so before the push (PopPopupAsync only queues
+                        // the pop, which could then run after the push and close the new popup).
+                        if (AnyPopupOpened())
+                            await PopupNavigation.Instance.PopAsync(true);
                         await PopupNavigation.Instance.PushAsync(popupPage, animate);
                         var viewModel = popupPage.BindingContext as BaseViewModel;
                         if(viewModel != null)

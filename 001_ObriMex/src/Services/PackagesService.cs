@@ -56,7 +56,8 @@ namespace ObriMex.Services
         public async Task BuySubscriptionPackageAsync(string mobilePhone, string packageCode)
         {
             string url = settings.Urls.BuySubscriptionPackage.Replace("*PhoneNumber*", mobilePhone);
-            await restClient.PostAsync(url, new BuyPackageRequest { Code = packageCode });
+            // As object, so the overload that ignores the reply body is the one called.
+            await restClient.PostAsync(url, (object)new BuyPackageRequest { Code = packageCode });
         }
 
         /// <summary>

@@ -36,12 +36,10 @@ namespace ObriMex.ViewModels
                     return;
                 }
 
-                if (value.Description != null)
-                {
-                    // A server description takes precedence; the ??= below only fill the help when
-                    // none was given.
-                    Help = (FormattedString)value.Description;
-                }
+                // A server description takes precedence; the ??= below only fill the help when
+                // none was given. Set for every package, so the blank help of a package known only
+                // by its name (a link) does not stay once its details arrive.
+                Help = value.Description != null ? (FormattedString)value.Description : null;
 
                 var prepaid = authenticationManager.AuthenticatedUser.PlanType == PlanType.Prepaid;
                 // Type names are matched in lowercase, so "Suscripción" and "suscripción" both

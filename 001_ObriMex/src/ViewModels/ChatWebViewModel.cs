@@ -40,7 +40,8 @@ namespace ObriMex.ViewModels
         }
 
         /// <summary>
-        /// Fixed list of chat page URLs handed to the view.
+        /// The chat page's frames, on the ChatWrapper's host, handed to the view so that their
+        /// loads don't hide it behind the spinner.
         /// </summary>
         public List<string> IgnoredUrlsList
         {
@@ -48,8 +49,8 @@ namespace ObriMex.ViewModels
             {
                 return new List<string>
                 {
-                    "http://chat.company.example/WebAPI812/SimpleSamples812/ChatMobileFF%20(dev)/HtmlChatPanel.jsp",
-                    "http://chat.company.example/WebAPI812/SimpleSamples812/ChatMobileFF%20(dev)/HtmlChatCommand.jsp"
+                    "http://support.telco.example/WebAPI812/SimpleSamples812/ChatMobileFF%20(dev)/HtmlChatPanel.jsp",
+                    "http://support.telco.example/WebAPI812/SimpleSamples812/ChatMobileFF%20(dev)/HtmlChatCommand.jsp"
                 };
             }
         }
@@ -110,6 +111,9 @@ namespace ObriMex.ViewModels
                 string escapedMessage = Message.Replace("\\", "\\\\").Replace("'", "\\'").Replace("\r", "\\r").Replace("\n", "\\n");
                 script.Append(string.Format("innerDoc.getElementById('message').value = '{0}';", escapedMessage));
                 script.Append("innerDoc.getElementById('botonEnviar').click();");
+                // Emptied first: the web view runs the script when the value changes, and the same
+                // message twice builds the same script.
+                ExecJsScript = string.Empty;
                 ExecJsScript = script.ToString();
                 // Cleared only after the script is set, so an empty or whitespace message sends
                 // nothing and keeps the input.

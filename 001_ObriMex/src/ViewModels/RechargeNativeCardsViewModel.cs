@@ -47,6 +47,7 @@ namespace ObriMex.ViewModels
 
         void InitializeCards(object navigationData)
         {
+            System.Console.Error.WriteLine($"DBG InitializeCards nav={navigationData != null} busy={IsBusy} {System.Environment.StackTrace}");
             navData = navigationData;
             DataUnavailable = false;
             IsRecharge = true;
@@ -59,6 +60,7 @@ namespace ObriMex.ViewModels
 
             TryExecuteBusy(async () =>
             {
+                System.Console.Error.WriteLine("DBG InitializeCards running");
                 await InitPaymentAsync(navigationData);
                 await base.InitializeAsync(navigationData);
                 // Reapplied after base initialisation in case it overwrote the step.

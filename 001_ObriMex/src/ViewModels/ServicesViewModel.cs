@@ -98,9 +98,9 @@ namespace ObriMex.ViewModels
                     {
                         TestDriveEnabled = status == TestDriveStatus.ActivationStatus.Active || status == TestDriveStatus.ActivationStatus.Completed;
                     }
-                    else
+                    else if (dynamicSettings.TestDrive.Enabled)
                     {
-                        // Otherwise every status except Unavailable shows the entry.
+                        // Switched on, every status except Unavailable shows the entry.
                         TestDriveEnabled = status != TestDriveStatus.ActivationStatus.Unavailable;
                     }
                 }

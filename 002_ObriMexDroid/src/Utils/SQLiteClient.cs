@@ -15,8 +15,11 @@ namespace ObriMex.Droid.Utils
         {
             var documentsPath = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
             var path = Path.Combine(documentsPath, filename);
-            // True stores DateTime values as ticks.
-            var connection = new SQLiteAsyncConnection(path, true);
+            // True stores DateTime values as ticks. Opened without FullMutex (which the two-argument
+            // constructor adds), so the shared connection's lock serializes the calls: with FullMutex
+            // sqlite-net skips it, and two cache updates at once (balance and banners) break each
+            // other's transaction.
+            var connection = new SQLiteAsyncConnection(path, SQLiteOpenFlags.ReadWrite | SQLiteOpenFlags.Create, true);
             return connection;
         }
     }
