@@ -3,24 +3,19 @@ namespace ObriMex.Tests;
 public class RechargeTests
 {
     /// <summary>From home to the card list of a top-up of the own line by a preset amount.</summary>
-    [ThreadStatic] static string Last;
     private static void ToCards(Phone phone)
     {
         phone.Tap("Recargar");
         phone.Tap("Con tarjeta");
         phone.Tap("$ 100");
-        Last = phone.Tap("Continuar");
-        Assert.Contains("page PaymentCardsView", Last);
+        Assert.Contains("page PaymentCardsView", phone.Tap("Continuar"));
     }
 
     /// <summary>The add-card popup's form sent to the server's page, with the card typed there.</summary>
     private static string AddCard(Phone phone, Backend backend, string number = "4111111111111111")
     {
         Assert.Contains("popup PaymentAddCardView", phone.Tap("Agregar tarjeta"));
-        var before = phone.Screen;
-        var r = phone.Send($"web {backend.Url}/pagos/tarjeta?cardNumber={number}");
-        if (!r.Contains("WEB POST")) File.WriteAllText("/tmp/rc/fail-" + Guid.NewGuid() + ".txt", Last + "\n=====BEFORE\n" + before + "\n=====WEB\n" + r + "\n=====LOG\n" + backend.Log);
-        return r;
+        return phone.Send($"web {backend.Url}/pagos/tarjeta?cardNumber={number}");
     }
 
     [Fact]
@@ -58,8 +53,8 @@ public class RechargeTests
         phone.Tap("Recargar");
         phone.Tap("Con tarjeta");
         phone.Type("Otro monto", "150");
-        var cont = phone.Tap("Continuar");
-        if (!AddCard(phone, backend, "5555555555554444").Contains("WEB POST")) File.WriteAllText("/tmp/rc/cont-" + Guid.NewGuid() + ".txt", cont);
+        phone.Tap("Continuar");
+        AddCard(phone, backend, "5555555555554444");
         Assert.Contains("popup PaymentCardCvvView", phone.Tap("555555******4444"));
         phone.Type("CVV", "123");
         var confirmation = phone.Tap("Verificar");

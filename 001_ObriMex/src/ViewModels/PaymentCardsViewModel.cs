@@ -92,6 +92,9 @@ namespace ObriMex.ViewModels
         /// </summary>
         private async Task InitializeCards()
           {
+            // The page's status indicator asks for a refresh as soon as it is bound, before the
+            // first load has handed over the transaction; that first load does the work.
+            if (navData == null) return;
             if (this is RechargeNativeCardsViewModel)
             {
                 await (this as RechargeNativeCardsViewModel).InitializeAsync(navData);
