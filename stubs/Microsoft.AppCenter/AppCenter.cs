@@ -1,5 +1,5 @@
 // Stand-in for the Microsoft.AppCenter packages (a remote crash and analytics service, not
-// reachable here): Start remembers that it ran; TrackError writes the error to standard error.
+// reachable here): Start does nothing; TrackError writes the error to standard error.
 using System;
 using System.Collections.Generic;
 
@@ -7,9 +7,9 @@ namespace Microsoft.AppCenter
 {
     public static class AppCenter
     {
-        public static bool Started { get; private set; }
-
-        public static void Start(string appSecret, params Type[] services) => Started = true;
+        public static void Start(string appSecret, params Type[] services)
+        {
+        }
     }
 }
 

@@ -1,10 +1,10 @@
 // Stand-in for the Xam.Plugin.Connectivity package (not served by any registry): the device is
-// taken as connected unless a test says otherwise.
+// taken as connected.
 namespace Plugin.Connectivity
 {
     public class ConnectivityState
     {
-        public bool IsConnected { get; set; } = true;
+        public bool IsConnected { get; } = true;
     }
 
     public static class CrossConnectivity
