@@ -8,7 +8,7 @@ namespace ObriMex
     /// </summary>
     public static class Messages
     {
-        private static FormattedString Text(params Span[] spans)
+        internal static FormattedString Text(params Span[] spans)
         {
             var text = new FormattedString();
             foreach (var span in spans)
@@ -63,13 +63,9 @@ namespace ObriMex.Utils.Messages
 {
     public static class BillPayment
     {
-        public static FormattedString SuccessDescription(string amount)
-        {
-            var text = new FormattedString();
-            text.Spans.Add("Pagaste ".ToFormattedString());
-            text.Spans.Add($"${amount}".ToFormattedString(isBold: true));
-            text.Spans.Add(" de tu factura.".ToFormattedString());
-            return text;
-        }
+        public static FormattedString SuccessDescription(string amount) => ObriMex.Messages.Text(
+            "Pagaste ".ToFormattedString(),
+            $"${amount}".ToFormattedString(isBold: true),
+            " de tu factura.".ToFormattedString());
     }
 }
