@@ -33,8 +33,6 @@ namespace Rg.Plugins.Popup.Pages
         }
 
         /// <summary>A tap outside the popup's content; returning false keeps it open.</summary>
-        public bool SendBackgroundClicked() => OnBackgroundClicked();
-
         protected virtual bool OnBackgroundClicked() => true;
 
         /// <summary>Back closes the popup unless a page says otherwise.</summary>

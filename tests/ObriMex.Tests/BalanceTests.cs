@@ -30,7 +30,8 @@ public class BalanceTests
         Assert.Matches(@"""Adelanto SOS a devolver""\s+""\$100""", details);
         Assert.Matches(@"""SALDO""\s+""\$256""", details);
         Assert.Matches(@"""DATOS""\s+""500 MB""", details);
-        Assert.Contains("\"Minutos del plan\"", details);
+        // Calls are listed in minutes, with no total of seconds in the header.
+        Assert.Matches(@"""LLAMADAS""\s+""Tipo""\s+""Cantidad""\s+""Venc.""\s+""Minutos del plan""\s+""30 Min""", details);
         Assert.Contains("\"SMS a Cybeno\"", details);
         Assert.Contains("page RechargeMenuView", phone.Tap("\"Recargar\""));
         phone.Send("back");
@@ -38,12 +39,22 @@ public class BalanceTests
     }
 
     [Fact]
+    public void TappingTheStatusLineReloadsTheBalance()
+    {
+        using var backend = new Backend();
+        using var phone = backend.SignedIn("094123457");
+        backend.Post("/admin/094123457/down/on");
+        Assert.Contains("No pudimos actualizar tu saldo", phone.Tap("icReload.png"));
+    }
+
+    [Fact]
     public void HomeCardShowsTheConsumptionOfARegularLine()
     {
         using var backend = new Backend();
-        using var phone = backend.SignedIn("095123456");
+        using var phone = backend.SignedIn("095123451");
         Assert.Contains("TU CONSUMO", phone.Screen);
-        Assert.Matches(@"""76""\s+""MIN""\s+""18""\s+""SMS""", phone.Screen);
+        // Exactly 1024 MB used: shown in MB, the unit and the number turning to GB above it.
+        Assert.Matches(@"""1\.024""\s+""MB""\s+""71""\s+""MIN""\s+""3""\s+""SMS""", phone.Screen);
         Assert.Contains($"Actualizado el {DateTime.Now:dd/MM/yyyy}", phone.Screen);
     }
 

@@ -14,7 +14,7 @@ public class BillTests
         if (!cards.Contains("411111******1111"))
         {
             Assert.Contains("popup PaymentAddCardView", phone.Tap("Agregar tarjeta"));
-            phone.Send($"web {backend.Url}/pagos/tarjeta?cardNumber=4111111111111111");
+            phone.Send($"web {backend.Url}/pagos/tarjeta?cardNumber=4111111111111111&expiry=12/30");
         }
         Assert.Contains("page PaymentConfirmationView", phone.Tap("411111******1111"));
         return phone.Tap("Confirmar");
@@ -69,7 +69,7 @@ public class BillTests
         phone.Tap(Tab);
         phone.Tap("Pagar");
         phone.Tap("Agregar tarjeta");
-        phone.Send($"web {backend.Url}/pagos/tarjeta?cardNumber=5555555555554444");
+        phone.Send($"web {backend.Url}/pagos/tarjeta?cardNumber=5555555555554444&expiry=12/30");
         phone.Tap("555555******4444");
         phone.Type("CVV", "12");
         phone.Tap("Verificar");
@@ -99,7 +99,7 @@ public class BillTests
     }
 
     [Fact]
-    public void ABillThatAppearsAfterTheHomeScreenIsDownloadedToBeShown()
+    public void ABillThatAppearsAfterTheHomeScreenIsNotShownYet()
     {
         using var backend = new Backend();
         using var phone = backend.SignedIn("094123456");
@@ -107,7 +107,10 @@ public class BillTests
         phone.Tap("Comprar");
         phone.Send("back");
         phone.Tap(Tab);
-        Assert.Contains("Monto: $25", ShownPdf(phone.Tap("Ver factura")));
+        // The home downloads the PDF only for a bill with debt: the viewer shows its error box.
+        var viewer = phone.Tap("Ver factura");
+        Assert.Contains("Tu factura mensual aún no está disponible", viewer);
+        Assert.DoesNotContain("Factura.pdf", viewer);
     }
 
     [Fact]

@@ -25,7 +25,7 @@ public class PackagesTests
         using var phone = backend.SignedIn("093123456");
         phone.Tap("SERVICIOS");
         phone.Tap("Comprar paquetes");
-        Assert.Contains("Se descontará de tu saldo por única vez.", phone.Tap("Paquete SEMANAL"));
+        Assert.Contains("1,5 GB y 50 minutos por 7 días", phone.Tap("Paquete SEMANAL"));
         Assert.Contains("Estamos procesando tu compra", phone.Tap("Comprar"));
         phone.Tap("Cerrar.png");
         // $156 - $99 = $57 left, less than the package costs: the server refuses the second one.
@@ -41,7 +41,7 @@ public class PackagesTests
         using var phone = backend.SignedIn("093123456");
         var diario = phone.Send("link obrimex://paquetes?codigo=DIARIO");
         Assert.Contains("\"Paquete DIARIO\"", diario);
-        Assert.Contains("Se descontará de tu saldo por única vez.", diario);
+        Assert.Contains("300 MB por 24 horas", diario);
         phone.Send("back");
         var unknown = phone.Send("link obrimex://paquetes?codigo=NADA");
         Assert.Contains("\"Paquete NADA\"", unknown);

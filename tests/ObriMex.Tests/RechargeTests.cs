@@ -12,10 +12,10 @@ public class RechargeTests
     }
 
     /// <summary>The add-card popup's form sent to the server's page, with the card typed there.</summary>
-    private static string AddCard(Phone phone, Backend backend, string number = "4111111111111111")
+    private static string AddCard(Phone phone, Backend backend, string typed = "cardNumber=4111111111111111&expiry=12/30")
     {
         Assert.Contains("popup PaymentAddCardView", phone.Tap("Agregar tarjeta"));
-        return phone.Send($"web {backend.Url}/pagos/tarjeta?cardNumber={number}");
+        return phone.Send($"web {backend.Url}/pagos/tarjeta?{typed}");
     }
 
     [Fact]
@@ -54,7 +54,7 @@ public class RechargeTests
         phone.Tap("Con tarjeta");
         phone.Type("Otro monto", "150");
         phone.Tap("Continuar");
-        AddCard(phone, backend, "5555555555554444");
+        AddCard(phone, backend, "cardNumber=5555555555554444&expiry=12/30");
         Assert.Contains("popup PaymentCardCvvView", phone.Tap("555555******4444"));
         phone.Type("CVV", "123");
         var confirmation = phone.Tap("Verificar");
@@ -72,7 +72,7 @@ public class RechargeTests
         using var backend = new Backend();
         using var phone = backend.SignedIn("093123450");
         ToCards(phone);
-        AddCard(phone, backend, "5555555555554444");
+        AddCard(phone, backend, "cardNumber=5555555555554444&expiry=12/30");
         phone.Tap("555555******4444");
         phone.Type("CVV", "12");
         phone.Tap("Verificar");
@@ -144,9 +144,8 @@ public class RechargeTests
         using var backend = new Backend();
         using var phone = backend.SignedIn("093123450");
         ToCards(phone);
-        Assert.Contains("No pudimos agregar tu tarjeta. Intentalo de nuevo.", AddCard(phone, backend, "4111111111111112"));
-        Assert.Contains("popup PaymentAddCardView", phone.Tap("Agregar tarjeta"));
-        var cards = phone.Send($"web {backend.Url}/pagos/tarjeta");
+        Assert.Contains("No pudimos agregar tu tarjeta. Intentalo de nuevo.", AddCard(phone, backend, "cardNumber=4111111111111111"));
+        var cards = AddCard(phone, backend);
         Assert.Contains("page PaymentCardsView", cards);
         Assert.DoesNotContain("popup", cards);
         Assert.Contains("411111******1111", cards);

@@ -64,10 +64,10 @@ namespace ObriMex.Customizations
             var valueInBytes = System.Convert.ToSingle(value);
             var valueInMegaBytes = valueInBytes / bytesToMegaBytes;
             float readableValue;
-            // Below 1024 MB the value is floored, so 1.9 MB shows as 1; above that it is GB with
+            // Up to 1024 MB the value is floored, so 1.9 MB shows as 1; above that it is GB with
             // decimals kept.
             if (valueInMegaBytes < 1) readableValue = 0; // hide the decimal point if we haven't download at least 1 mb
-            else if (valueInMegaBytes < bytesToKiloNegaBytes) readableValue = (float)Math.Floor(valueInMegaBytes);
+            else if (valueInMegaBytes <= bytesToKiloNegaBytes) readableValue = (float)Math.Floor(valueInMegaBytes);
             else readableValue = valueInMegaBytes / bytesToKiloNegaBytes;
 
             return new NumberToStringConverter().Convert(readableValue, targetType, parameter, culture);

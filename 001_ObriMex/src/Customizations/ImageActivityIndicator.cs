@@ -5,7 +5,8 @@ namespace ObriMex.Customizations
 {
     /// <summary>
     /// An image used as activity indicator: ImageStopped at rest; ImageLoading, turning once every
-    /// Speed milliseconds, while IsRunning. A tap runs Command only when AllowTap is true.
+    /// Speed milliseconds, while IsRunning. A tap runs Command when AllowTap is true; else the tap
+    /// is left to what holds the indicator.
     /// </summary>
     public class ImageActivityIndicator : ContentView
     {
@@ -14,7 +15,7 @@ namespace ObriMex.Customizations
         public static readonly BindableProperty ImageStoppedProperty = BindableProperty.Create(nameof(ImageStopped), typeof(string), typeof(ImageActivityIndicator), null, propertyChanged: ImageChanged);
         public static readonly BindableProperty ImageLoadingProperty = BindableProperty.Create(nameof(ImageLoading), typeof(string), typeof(ImageActivityIndicator), null, propertyChanged: ImageChanged);
         public static readonly BindableProperty IsRunningProperty = BindableProperty.Create(nameof(IsRunning), typeof(bool), typeof(ImageActivityIndicator), false, propertyChanged: IsRunningChanged);
-        public static readonly BindableProperty AllowTapProperty = BindableProperty.Create(nameof(AllowTap), typeof(bool), typeof(ImageActivityIndicator), true);
+        public static readonly BindableProperty AllowTapProperty = BindableProperty.Create(nameof(AllowTap), typeof(bool), typeof(ImageActivityIndicator), true, propertyChanged: AllowTapChanged);
         public static readonly BindableProperty SpeedProperty = BindableProperty.Create(nameof(Speed), typeof(int), typeof(ImageActivityIndicator), 1000);
         public static readonly BindableProperty CommandProperty = BindableProperty.Create(nameof(Command), typeof(ICommand), typeof(ImageActivityIndicator), null);
 
@@ -26,18 +27,27 @@ namespace ObriMex.Customizations
         public ICommand Command { get => (ICommand)GetValue(CommandProperty); set => SetValue(CommandProperty, value); }
 
         readonly Image image = new Image { Aspect = Aspect.AspectFit };
+        readonly TapGestureRecognizer tap;
 
         public ImageActivityIndicator()
         {
             Content = image;
-            GestureRecognizers.Add(new TapGestureRecognizer
+            tap = new TapGestureRecognizer
             {
                 Command = new Command(() =>
                 {
-                    if (AllowTap && Command != null && Command.CanExecute(null))
+                    if (Command != null && Command.CanExecute(null))
                         Command.Execute(null);
                 })
-            });
+            };
+            GestureRecognizers.Add(tap);
+        }
+
+        static void AllowTapChanged(BindableObject bindable, object oldValue, object newValue)
+        {
+            var indicator = (ImageActivityIndicator)bindable;
+            if ((bool)newValue) indicator.GestureRecognizers.Add(indicator.tap);
+            else indicator.GestureRecognizers.Remove(indicator.tap);
         }
 
         static void ImageChanged(BindableObject bindable, object oldValue, object newValue) => ((ImageActivityIndicator)bindable).UpdateImage();

@@ -5,8 +5,7 @@ using System.Threading.Tasks;
 namespace ObriMex.ViewModels
 {
     /// <summary>
-    /// Shows the bill PDF stored under billManager.BillPdfName, downloading it first when it is not
-    /// there yet (the home screen downloads it only for a bill with debt).
+    /// Shows the bill PDF that was downloaded earlier and stored under billManager.BillPdfName.
     /// </summary>
     public class BillViewerViewModel : BaseViewModel
     {
@@ -41,10 +40,6 @@ namespace ObriMex.ViewModels
                 // BillError is reset before every check, so an earlier failure does not stick when
                 // the file now exists.
                 BillError = false;
-                if (!await FileManager.ExistsAsync(billManager.BillPdfName))
-                {
-                    await billManager.GetAndSaveBillPDFAsync(authenticationManager.AuthenticatedUser.MobilePhone);
-                }
                 if (await FileManager.ExistsAsync(billManager.BillPdfName))
                 {
                     PdfUrl = FileManager.GetFilePathFromRoot(billManager.BillPdfName);

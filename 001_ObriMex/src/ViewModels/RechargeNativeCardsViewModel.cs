@@ -51,9 +51,8 @@ namespace ObriMex.ViewModels
             DataUnavailable = false;
             IsRecharge = true;
             // navigationData must be a PaymentTransaction<RechargeData>; anything else throws here
-            // before the busy wrapper can catch it. Read from the argument, not navData: the
-            // page's status indicator may run a refresh meanwhile that sets navData to null.
-            IsRechargeToOthers = (navigationData as PaymentTransaction<RechargeData>).Data.IsRechargeToOthers;
+            // before the busy wrapper can catch it.
+            IsRechargeToOthers = (navData as PaymentTransaction<RechargeData>).Data.IsRechargeToOthers;
             // Set before loading so the stepper is correct immediately; the extra step for another
             // number is the phone-entry screen.
             CurrentStep = IsRechargeToOthers ? 2 : 1;

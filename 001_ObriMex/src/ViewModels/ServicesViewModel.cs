@@ -98,9 +98,9 @@ namespace ObriMex.ViewModels
                     {
                         TestDriveEnabled = status == TestDriveStatus.ActivationStatus.Active || status == TestDriveStatus.ActivationStatus.Completed;
                     }
-                    else if (dynamicSettings.TestDrive.Enabled)
+                    else
                     {
-                        // Switched on, every status except Unavailable shows the entry.
+                        // Otherwise every status except Unavailable shows the entry.
                         TestDriveEnabled = status != TestDriveStatus.ActivationStatus.Unavailable;
                     }
                 }

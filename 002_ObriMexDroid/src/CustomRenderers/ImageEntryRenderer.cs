@@ -94,7 +94,7 @@ namespace ObriMex.Droid.CustomRenderers
         /// </summary>
         BitmapDrawable GetDrawable(string imageEntryImage)
         {
-            string fileName = Path.GetFileNameWithoutExtension(imageEntryImage).ToLower();
+            string fileName = System.IO.Path.GetFileNameWithoutExtension(imageEntryImage).ToLower();
             int drawableId = Resources.GetIdentifier(fileName, "drawable", Context.PackageName);
             var drawable = ContextCompat.GetDrawable(Context, drawableId);
             // The cast fails if the resource is not a bitmap, for example a vector drawable.

@@ -42,7 +42,7 @@ namespace ObriMex.Droid.CustomRenderers
         public override void Draw(Canvas canvas)
         {
             var rRoundedBox = Element as RoundedBox;
-            var rect = new Rect();
+            var rect = new Android.Graphics.Rect();
             var paint = new Paint { Color = rRoundedBox.BackgroundColor.ToAndroid(), AntiAlias = true };
             this.GetDrawingRect(rect);
             // Converts CornerRadius from Forms units to pixels. Example: 300 px wide / 100 units ×
