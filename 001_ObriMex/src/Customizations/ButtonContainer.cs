@@ -42,17 +42,19 @@ namespace ObriMex.Customizations
         {
             System.Collections.Generic.IList<Layout> layouts = null;
 
-            // The flag is only true if a SelectionBox was a direct child when the constructor ran.
+            // The flag is only true if a SelectionBox is a direct child when the selection changes.
             // Otherwise the nested path is taken.
+            btn.SelectionBoxInFirstLevel = btn.Children.OfType<SelectionBox>().Any();
             if (btn.SelectionBoxInFirstLevel)
             {
                 layouts = btn.Children.OfType<Layout>().ToList();
             }
             else
             {
-                // Unless the flag was set, the first child must be a Layout; only the Layout
-                // children of that Layout are visited.
-                layouts = ((Layout)btn.Children[0]).Children.OfType<Layout>().ToList();
+                // Unless the flag was set, only the Layout children of the first child are
+                // visited, and only when that child is a Layout.
+                layouts = (btn.Children.FirstOrDefault() as Layout)?.Children.OfType<Layout>().ToList()
+                          ?? new System.Collections.Generic.List<Layout>();
             }
             // Only direct Layout children are checked, so a SelectionBox deeper down keeps its own
             // Selected value.
