@@ -410,7 +410,7 @@ namespace ObriMex.Customizations
                 {
                     // Finds the source item equal to the value and shows its string form. When
                     // nothing matches, the entry text stays as it was.
-                    var item = ((IEnumerable<object>)repeater.ItemsSource).FirstOrDefault(i => Equals(i, value));
+                    var item = ((IEnumerable<object>)repeater.ItemsSource)?.FirstOrDefault(i => Equals(i, value));
 
                     if (item != null)
                     {
