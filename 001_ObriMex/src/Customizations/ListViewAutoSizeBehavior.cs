@@ -69,7 +69,7 @@ namespace ObriMex.Customizations
             var count = _ListView.ItemsSource.Cast<object>().Count();
             if (_ListView.HasUnevenRows)
             {
-                var height = _ListView.HeightRequest;
+                double height = 0;
                 if (height.Equals(VisualElement.HeightRequestProperty.DefaultValue))
                     height = 0;
                 height += MeasureRowHeight(item);
