@@ -12,7 +12,7 @@ namespace ObriMex.Customizations
     {
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            string formated = Regex.Replace(value.ToString().Replace(parameter.ToString(), ""), ".{3}", "$0-");
+            string formated = Regex.Replace(value.ToString().Replace(parameter.ToString(), ""), ".{3}", m => m.Value + parameter.ToString());
             if (formated.EndsWith(parameter.ToString(), StringComparison.CurrentCultureIgnoreCase))
             {
                 // Removes only one character, so the separator must be a single character. A null
