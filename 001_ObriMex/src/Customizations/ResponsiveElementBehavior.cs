@@ -1,4 +1,5 @@
 using System;
+using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
@@ -12,6 +13,8 @@ namespace ObriMex.Customizations
     {
        public double WidthReference { get; set; }
        public double HeightReference { get; set; }
+       // One behavior in a style serves many views, so each view keeps its own unscaled requests.
+       private readonly ConditionalWeakTable<View, double[]> baseRequests = new ConditionalWeakTable<View, double[]>();
         
         /// <summary>
         /// Called when behavior was attached to a view.
@@ -46,15 +49,16 @@ namespace ObriMex.Customizations
                 // Unsubscribing first keeps the request change made below from re-entering this
                 // handler.
                 element.PropertyChanged -= OnPropertyChanged;
+                var baseRequest = baseRequests.GetValue(element, view => new[] { view.WidthRequest, view.HeightRequest });
                 if (e.PropertyName == "Height" && HeightReference > 0)
                 {
                     // Example: ScreenHeight 640, HeightReference 320 and WidthRequest 50 give a
                     // WidthRequest of 100.
-                    element.WidthRequest = (App.ScreenHeight / HeightReference) * element.WidthRequest;
+                    element.WidthRequest = (App.ScreenHeight / HeightReference) * baseRequest[0];
                 }
                 if (e.PropertyName == "Width" && WidthReference > 0)
                 {
-                    element.HeightRequest = (App.ScreenWidth / WidthReference) * element.HeightRequest;
+                    element.HeightRequest = (App.ScreenWidth / WidthReference) * baseRequest[1];
                 }
                 // The handler is re-attached after 100 ms, so size changes that happen within that
                 // window are not scaled.
