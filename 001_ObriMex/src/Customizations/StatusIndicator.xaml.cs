@@ -143,10 +143,10 @@ namespace ObriMex.Customizations
             if ((bool)newValue)
             {
                 var statusIndicator = (StatusIndicator)bindable;
-                // Runs the refresh on a thread-pool thread, so Command.ExecuteAsync does not start
-                // on the UI thread. The Running check in RunStatusIndicator still applies to this
+                // Runs the refresh on the main thread, because it sets Indicator and bound
+                // properties. The Running check in RunStatusIndicator still applies to this
                 // path.
-                Task.Run(statusIndicator.RunStatusIndicator);
+                Device.BeginInvokeOnMainThread(async () => await statusIndicator.RunStatusIndicator());
             }
         }
 
