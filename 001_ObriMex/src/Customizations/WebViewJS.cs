@@ -84,7 +84,7 @@ namespace ObriMex.Customizations
 
             // The first non-blank Url creates the web view lazily, with Source taken from Url;
             // later changes only swap the Source. A blank Url keeps the spinner running.
-            if (!string.IsNullOrWhiteSpace(newValue.ToString()))
+            if (!string.IsNullOrWhiteSpace(newValue?.ToString()))
             {
                 if (webview.InnerWebView == null)
                 {
@@ -218,7 +218,7 @@ namespace ObriMex.Customizations
         /// </summary>
         static void ExecuteJsScriptPropertyChanged(BindableObject bindable, object oldValue, object newValue)
         {
-            if (!string.IsNullOrWhiteSpace(newValue.ToString()))
+            if (!string.IsNullOrWhiteSpace(newValue?.ToString()))
             {
                 var webview = (WebViewJS)bindable;
                 webview.InjectAndRunJsScript(newValue.ToString());
@@ -249,7 +249,7 @@ namespace ObriMex.Customizations
                     script.Append("}");
                     script.Append("RunScript();");
 
-                    InnerWebView.Eval(script.ToString());
+                    InnerWebView?.Eval(script.ToString());
 
                 }
                 );
