@@ -50,7 +50,7 @@ namespace ObriMex.Managers
                 }
                 case ServiceRequest.Monthly:
                 {
-                    if (cachedData.LastModification.Date > DateTime.Now.Date && (cachedData.LastModification.Date.Month != DateTime.Now.Date.Month))
+                    if (null == cachedData.Data || cachedData.LastModification.Date.Month != DateTime.Now.Date.Month || cachedData.LastModification.Date.Year != DateTime.Now.Date.Year)
                     {
                         GetFromService(serviceCall, onUpdate, cachedData, cacheKey);
                     }
