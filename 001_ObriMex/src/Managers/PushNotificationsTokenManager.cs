@@ -57,15 +57,14 @@ namespace ObriMex.Managers
 		/// </summary>
 		public void SaveAndRegisterToken(string token)
 		{
-			// Only the first token is kept. While any non-empty value is stored, a new token is
-			// ignored, even a whitespace-only stored one.
-			if (!string.IsNullOrWhiteSpace(token) && string.IsNullOrEmpty(appPreferences.PushNotificationsToken))
+			// A new token is kept when it differs from the stored one.
+			if (!string.IsNullOrWhiteSpace(token) && token != appPreferences.PushNotificationsToken)
 			{
 				appPreferences.PushNotificationsToken = token;
 
-				// The user only gets the token if it has none. Registration runs before the user
+				// The user gets the token if it differs from its own. Registration runs before the user
 				// is saved, in a background task, so a failed registration skips the save.
-				if (App.CurrentUser != null && string.IsNullOrWhiteSpace(App.CurrentUser.PushNotificationsToken))
+				if (App.CurrentUser != null && App.CurrentUser.PushNotificationsToken != token)
 				{
 					App.CurrentUser.PushNotificationsToken = token;
 					Task.Run(async () =>
