@@ -199,11 +199,12 @@ namespace ObriMex.ViewModels
 
         /// <summary>
         /// Runs onTry on a pool thread and skips it when the view model is already busy. IsBusy is
-        /// always reset in the finally step, even when onTry was skipped because another call held
-        /// it, which clears that call's busy flag early.
+        /// reset in the finally step only by the call that set it, so a skipped call leaves
+        /// another call's busy flag in place.
         /// </summary>
         protected Task TryExecuteBusy(Func<Task> onTry, Func<Exception, Task> onCatch = null, Func<Task> onFinally = null)
         {
+            var acquired = false;
             return TryExecute(
                 onTry: () => Task.Run(async () =>
                 {
@@ -215,12 +216,16 @@ namespace ObriMex.ViewModels
                     // The check and the set are not atomic, so two calls that start together can
                     // both pass the check.
                     IsBusy = true;
+                    acquired = true;
                     await onTry();
                 }), 
            onCatch: onCatch, 
 		   onFinally: () => Task.Run(async () =>
            {
-               IsBusy = false;
+               if (acquired)
+               {
+                   IsBusy = false;
+               }
                if (onFinally != null)
                {
                    await onFinally();
