@@ -62,6 +62,17 @@ public class BillTests
     }
 
     [Fact]
+    public void AnAmountThatNoLongerParsesCantBePaid()
+    {
+        using var backend = new Backend();
+        using var phone = backend.SignedIn("094123457");
+        phone.Tap(Tab);
+        phone.Type("Otro monto", "500");
+        phone.Type("Otro monto", "50..0");
+        Assert.Contains("button \"Pagar\" (disabled)", phone.Send("done"));
+    }
+
+    [Fact]
     public void ARefusedPaymentShowsTheErrorPopupAndLeavesTheBill()
     {
         using var backend = new Backend();

@@ -159,9 +159,9 @@ namespace ObriMex.ViewModels
                 SetPropertyValue(ref debtFocused, value);
                 if (!debtFocused)
                 {
-                    // InputDebt keeps the last parsed value, so an unparseable entry after a valid
-                    // one is still judged by that earlier number here.
-                    InvalidAmount = string.IsNullOrWhiteSpace(DebtAmount) || InputDebt == 0;
+                    // InputDebt keeps the last parsed value, so the current text must also parse
+                    // before that number is judged here.
+                    InvalidAmount = string.IsNullOrWhiteSpace(DebtAmount) || !double.TryParse(DebtAmount, out _) || InputDebt == 0;
                     CanPay = !InvalidAmount;
                 }
             }
