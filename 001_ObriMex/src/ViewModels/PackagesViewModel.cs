@@ -119,7 +119,7 @@ namespace ObriMex.ViewModels
                 }
 
                 // The status indicator stops only when loading is not still going on.
-                StopStatusIndicator = IsBusy;
+                StopStatusIndicator = !IsBusy;
             }, 
             exceptionHandling);
         }
@@ -193,19 +193,22 @@ namespace ObriMex.ViewModels
 
         private void ManageNotResultFromService()
         {
-            // Runs off the UI thread after 500 ms, and the empty state is shown only if nothing
+            // Waits 500 ms off the UI thread, then on the UI thread the empty state is shown only if nothing
             // has been loaded.
             Task.Run(async () =>
             {
                 await Task.Delay(500);
-                StopStatusIndicator = true;
-                if (Packs == null || (Packs != null && Packs.Count == 0))
+                Device.BeginInvokeOnMainThread(() =>
                 {
-                    DataAvailable = false;
-                    DataUnavailable = true;
-                    StopUpdatingIndicator = true;
-                    IsBusy = false;
-                }
+                    StopStatusIndicator = true;
+                    if (Packs == null || (Packs != null && Packs.Count == 0))
+                    {
+                        DataAvailable = false;
+                        DataUnavailable = true;
+                        StopUpdatingIndicator = true;
+                        IsBusy = false;
+                    }
+                });
             });
         }
 
