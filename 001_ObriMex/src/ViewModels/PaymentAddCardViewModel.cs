@@ -94,26 +94,34 @@ namespace ObriMex.ViewModels
             {
                 Task.Run(async () =>
                 {
-                    await CloseCommand.ExecuteAsync();
-
-                    var pattern = "status=";
-                    // Reads the status query value; for example "...?status=OK&x=1" captures
-                    // "status=OK", which lower-cases and strips to "ok".
-                    var match = Regex.Match(args.Url, $"{pattern}([^&]*)");
-                    // A return URL with no status parameter is treated as success.
-                    if (match != null && match.Captures.Count > 0 && match.Captures[0].ToString().ToLower().Replace(pattern, string.Empty) != "ok")
+                    try
                     {
-                        await OnErrorAsync();
+                        await CloseCommand.ExecuteAsync();
+
+                        var pattern = "status=";
+                        // Reads the status query value; for example "...?status=OK&x=1" captures
+                        // "status=OK", which lower-cases and strips to "ok".
+                        var match = Regex.Match(args.Url, $"{pattern}([^&]*)");
+                        // A return URL with no status parameter is treated as success.
+                        if (match != null && match.Captures.Count > 0 && match.Captures[0].ToString().ToLower().Replace(pattern, string.Empty) != "ok")
+                        {
+                            await OnErrorAsync();
+                        }
+                        else
+                        {
+                            var transacAux = transaction;
+                            // The transaction is refreshed from the service and the page reinitialized
+                            // with it, so the card list picks up the new card.
+                            transacAux.Info = await paymentsService.GetPaymentAsync<T>(transaction.Data);
+
+                            await navigationService.ReInitCurrentPage(transacAux);
+                            IsBusy = false;
+                        }
                     }
-                    else
+                    catch (System.Exception)
                     {
-                        var transacAux = transaction;
-                        // The transaction is refreshed from the service and the page reinitialized
-                        // with it, so the card list picks up the new card.
-                        transacAux.Info = await paymentsService.GetPaymentAsync<T>(transaction.Data);
-
-                        await navigationService.ReInitCurrentPage(transacAux);
                         IsBusy = false;
+                        await OnErrorAsync();
                     }
                 });
             }
