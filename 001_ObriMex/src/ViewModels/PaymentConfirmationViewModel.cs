@@ -73,11 +73,18 @@ namespace ObriMex.ViewModels
             {
                 // Only Visa, case-insensitive, fetches the config; for other brands paymentConfig
                 // stays null and no fingerprint page is built. The busy state set here is cleared
-                // by the fingerprint task.
+                // by the fingerprint task, or right away when no config was loaded.
                 if (transaction.Data.CardBrand.ToLower() == "visa" && useFingerprinting)
                 {
                     IsBusy = true;
-                    paymentConfig = await paymentsService.GetConfigAsync<T>(transaction.Data.MobilePhone);
+                    try
+                    {
+                        paymentConfig = await paymentsService.GetConfigAsync<T>(transaction.Data.MobilePhone);
+                    }
+                    finally
+                    {
+                        IsBusy = paymentConfig != null;
+                    }
                 }
 
                 // Must come after the config fetch, because this setter triggers the fingerprint
