@@ -50,9 +50,11 @@ namespace ObriMex.ViewModels
 
         private void SetInvalidAmount()
         {
-            // Only whole numbers are checked here; a decimal entry leaves InvalidAmount unchanged.
-            if (int.TryParse(Amount, out int value))
+            // Whole and decimal entries are checked; a non-empty entry that does not parse is invalid.
+            if (double.TryParse(Amount, out double value))
                 InvalidAmount = value < MinRechargeAmount ? true : false;
+            else if (!string.IsNullOrWhiteSpace(Amount))
+                InvalidAmount = true;
         }
 
         bool enableButton;
