@@ -20,6 +20,7 @@ namespace ObriMex.Views
             catch (Exception ex)
             {
                 string errorMssg = ex.Message;
+                Crashes.TrackError(ex);
             }
         }
     }
