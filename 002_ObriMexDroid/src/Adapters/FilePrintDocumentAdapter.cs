@@ -52,15 +52,17 @@ namespace ObriMex.Droid.Adapters
                             output.Write(buf, 0, bytesRead);
                     }
                 }
-                // Any exception is swallowed without OnWriteFailed, so the callback is never
+                // Any exception is reported through OnWriteFailed, so the callback is also
                 // called when the file cannot be read.
                 callback.OnWriteFinished(new[] { PageRange.AllPages });
             }
-            catch (FileNotFoundException)
+            catch (FileNotFoundException e)
             {
+                callback.OnWriteFailed(e.Message);
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                callback.OnWriteFailed(e.Message);
             }
         }
     }
