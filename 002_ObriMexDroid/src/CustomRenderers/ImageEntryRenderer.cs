@@ -33,6 +33,12 @@ namespace ObriMex.Droid.CustomRenderers
         {
             base.OnElementChanged(e);
 
+            if (e.OldElement is ImageEntry oldElement)
+            {
+                oldElement.Focused -= OnFocusChanged;
+                oldElement.Unfocused -= OnFocusChanged;
+            }
+
             if (e.OldElement != null || e.NewElement == null)
             {
                 return;
@@ -60,9 +66,21 @@ namespace ObriMex.Droid.CustomRenderers
             Control.Background.SetColorFilter(element.BorderColor.ToAndroid(), PorterDuff.Mode.SrcAtop);
             Control.TextAlignment = Android.Views.TextAlignment.Gravity;
             Control.Gravity = Android.Views.GravityFlags.CenterVertical;
-            // Handlers are added and never removed.
+            // Handlers are removed when the element is replaced or the renderer is disposed.
             element.Focused += OnFocusChanged;
             element.Unfocused += OnFocusChanged;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && element != null)
+            {
+                element.Focused -= OnFocusChanged;
+                element.Unfocused -= OnFocusChanged;
+                element = null;
+            }
+
+            base.Dispose(disposing);
         }
 
         protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
