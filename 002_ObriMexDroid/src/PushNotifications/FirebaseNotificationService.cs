@@ -55,7 +55,7 @@ namespace ObriMex.Droid.PushNotifications
             // The notification Id is used as the request code, so notifications with different Ids
             // keep separate intents. A repeated Id replaces the earlier notification.
             PendingIntent pendingIntent = PendingIntent.GetActivity(this,
-            pushNotification.Id, intent, PendingIntentFlags.Immutable);
+            pushNotification.Id, intent, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
 
             var notificationBuilder = new Android.Support.V4.App.NotificationCompat.Builder(this)
                    .SetSmallIcon(Resource.Drawable.icono)  
