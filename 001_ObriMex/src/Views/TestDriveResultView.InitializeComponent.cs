@@ -215,7 +215,7 @@ namespace ObriMex.Views
 			resources.Add ("firstPlanTemplate", firstPlanTemplate);
 
 			var secondPlanTemplate = new DataTemplate ();
-			var secondPlanLoader = new am ();
+			var secondPlanLoader = new SecondPlanDataTemplate ();
 			secondPlanLoader.parentValues = new object[] { secondPlanTemplate, resources, this };
 			secondPlanLoader.root = this;
 			((global::Xamarin.Forms.Internals.IDataTemplate) secondPlanTemplate).LoadTemplate = secondPlanLoader.LoadDataTemplate;

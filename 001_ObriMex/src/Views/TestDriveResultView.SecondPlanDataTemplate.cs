@@ -11,7 +11,7 @@ namespace ObriMex.Views {
     
     public partial class TestDriveResultView : global::Xamarin.Forms.ContentPage {
         
-        private sealed partial class am {
+        private sealed partial class SecondPlanDataTemplate {
             
             internal object[] parentValues;
             internal object root;
