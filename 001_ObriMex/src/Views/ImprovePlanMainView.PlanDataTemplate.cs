@@ -60,120 +60,120 @@ namespace ObriMex.Views
 				// The title stack sits 16 from the top of the banner and 32 from each side, so a
 				// long plan name wraps inside the image.
 				stackLayout.SetValue (global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness (32, 16, 32, 0));
-				Label label1;
-				global::Xamarin.Forms.Internals.NameScope.SetNameScope (label1 = new global::Xamarin.Forms.Label (), namescope);
-				label1.VerticalTextAlignment = (global::Xamarin.Forms.TextAlignment)new global::Xamarin.Forms.TextAlignmentConverter ().ConvertFromInvariantString ("Start");
-				label1.HorizontalTextAlignment = (global::Xamarin.Forms.TextAlignment)new global::Xamarin.Forms.TextAlignmentConverter ().ConvertFromInvariantString ("Center");
-				label1.Style = (global::Xamarin.Forms.Style)(Resource("PlanTitle"));
+				Label planNameLabel;
+				global::Xamarin.Forms.Internals.NameScope.SetNameScope (planNameLabel = new global::Xamarin.Forms.Label (), namescope);
+				planNameLabel.VerticalTextAlignment = (global::Xamarin.Forms.TextAlignment)new global::Xamarin.Forms.TextAlignmentConverter ().ConvertFromInvariantString ("Start");
+				planNameLabel.HorizontalTextAlignment = (global::Xamarin.Forms.TextAlignment)new global::Xamarin.Forms.TextAlignmentConverter ().ConvertFromInvariantString ("Center");
+				planNameLabel.Style = (global::Xamarin.Forms.Style)(Resource("PlanTitle"));
 				// Binds FormattedText, not Text, so the source property "Name" must supply
 				// something that can be set as formatted text.
-				label1.SetBinding (global::Xamarin.Forms.Label.FormattedTextProperty, "Name");
-				stackLayout.Children.Add (label1);
+				planNameLabel.SetBinding (global::Xamarin.Forms.Label.FormattedTextProperty, "Name");
+				stackLayout.Children.Add (planNameLabel);
 				grid.Children.Add (stackLayout);
-				StackLayout stackLayout1;
-				global::Xamarin.Forms.Internals.NameScope.SetNameScope (stackLayout1 = new global::Xamarin.Forms.StackLayout (), namescope);
-				stackLayout1.SetValue (global::Xamarin.Forms.Grid.RowProperty, 1);
-				stackLayout1.SetValue (global::Xamarin.Forms.StackLayout.SpacingProperty, (double)0);
-				StackLayout stackLayout2;
-				global::Xamarin.Forms.Internals.NameScope.SetNameScope (stackLayout2 = new global::Xamarin.Forms.StackLayout (), namescope);
+				StackLayout bodyStack;
+				global::Xamarin.Forms.Internals.NameScope.SetNameScope (bodyStack = new global::Xamarin.Forms.StackLayout (), namescope);
+				bodyStack.SetValue (global::Xamarin.Forms.Grid.RowProperty, 1);
+				bodyStack.SetValue (global::Xamarin.Forms.StackLayout.SpacingProperty, (double)0);
+				StackLayout benefitsStack;
+				global::Xamarin.Forms.Internals.NameScope.SetNameScope (benefitsStack = new global::Xamarin.Forms.StackLayout (), namescope);
 				// The negative top margin of -32 pulls the benefits block up over the banner row;
 				// removing it leaves a 32-unit gap under the image.
-				stackLayout2.SetValue (global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness (16, -32, 16, 16));
-				stackLayout2.SetValue (global::Xamarin.Forms.StackLayout.SpacingProperty, (double)0);
-				Label label2;
-				global::Xamarin.Forms.Internals.NameScope.SetNameScope (label2 = new global::Xamarin.Forms.Label (), namescope);
-				label2.SetValue (global::Xamarin.Forms.Label.TextProperty, "BENEFICIOS");
-				label2.SetValue (global::Xamarin.Forms.View.HorizontalOptionsProperty, global::Xamarin.Forms.LayoutOptions.Center);
-				label2.Style = (global::Xamarin.Forms.Style)(Resource("HighlightedText"));
-				label2.SetValue (global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness (0, 0, 0, 12));
-				label2.TextColor = (global::Xamarin.Forms.Color)(Resource("CybenoBlue"));
-				label2.SetValue (global::Xamarin.Forms.Label.FontSizeProperty, new global::Xamarin.Forms.FontSizeConverter ().ConvertFromInvariantString ("14"));
-				label2.FontFamily = (OnPlatform<string>)Resource("AppFontBold");
-				stackLayout2.Children.Add (label2);
-				StackLayout stackLayout3;
-				global::Xamarin.Forms.Internals.NameScope.SetNameScope (stackLayout3 = new global::Xamarin.Forms.StackLayout (), namescope);
-				stackLayout3.HorizontalOptions = global::Xamarin.Forms.LayoutOptions.Center;
-				Label label3;
-				global::Xamarin.Forms.Internals.NameScope.SetNameScope (label3 = new global::Xamarin.Forms.Label (), namescope);
+				benefitsStack.SetValue (global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness (16, -32, 16, 16));
+				benefitsStack.SetValue (global::Xamarin.Forms.StackLayout.SpacingProperty, (double)0);
+				Label benefitsTitleLabel;
+				global::Xamarin.Forms.Internals.NameScope.SetNameScope (benefitsTitleLabel = new global::Xamarin.Forms.Label (), namescope);
+				benefitsTitleLabel.SetValue (global::Xamarin.Forms.Label.TextProperty, "BENEFICIOS");
+				benefitsTitleLabel.SetValue (global::Xamarin.Forms.View.HorizontalOptionsProperty, global::Xamarin.Forms.LayoutOptions.Center);
+				benefitsTitleLabel.Style = (global::Xamarin.Forms.Style)(Resource("HighlightedText"));
+				benefitsTitleLabel.SetValue (global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness (0, 0, 0, 12));
+				benefitsTitleLabel.TextColor = (global::Xamarin.Forms.Color)(Resource("CybenoBlue"));
+				benefitsTitleLabel.SetValue (global::Xamarin.Forms.Label.FontSizeProperty, new global::Xamarin.Forms.FontSizeConverter ().ConvertFromInvariantString ("14"));
+				benefitsTitleLabel.FontFamily = (OnPlatform<string>)Resource("AppFontBold");
+				benefitsStack.Children.Add (benefitsTitleLabel);
+				StackLayout benefitLinesStack;
+				global::Xamarin.Forms.Internals.NameScope.SetNameScope (benefitLinesStack = new global::Xamarin.Forms.StackLayout (), namescope);
+				benefitLinesStack.HorizontalOptions = global::Xamarin.Forms.LayoutOptions.Center;
+				Label firstBenefitLabel;
+				global::Xamarin.Forms.Internals.NameScope.SetNameScope (firstBenefitLabel = new global::Xamarin.Forms.Label (), namescope);
 				// Both benefit lines bind FormattedText, so FirstBenefitDescription and
 				// SecondBenefitDescription need to be formatted-text values as well.
-				label3.SetBinding (global::Xamarin.Forms.Label.FormattedTextProperty, "FirstBenefitDescription");
-				label3.HorizontalTextAlignment = (global::Xamarin.Forms.TextAlignment)new global::Xamarin.Forms.TextAlignmentConverter ().ConvertFromInvariantString ("Start");
-				label3.TextColor = (global::Xamarin.Forms.Color)(Resource("CybenoDarkBlue"));
-				stackLayout3.Children.Add (label3);
-				Label label4;
-				global::Xamarin.Forms.Internals.NameScope.SetNameScope (label4 = new global::Xamarin.Forms.Label (), namescope);
-				label4.SetBinding (global::Xamarin.Forms.Label.FormattedTextProperty, "SecondBenefitDescription");
-				label4.HorizontalTextAlignment = (global::Xamarin.Forms.TextAlignment)new global::Xamarin.Forms.TextAlignmentConverter ().ConvertFromInvariantString ("Start");
-				label4.TextColor = (global::Xamarin.Forms.Color)(Resource("CybenoDarkBlue"));
+				firstBenefitLabel.SetBinding (global::Xamarin.Forms.Label.FormattedTextProperty, "FirstBenefitDescription");
+				firstBenefitLabel.HorizontalTextAlignment = (global::Xamarin.Forms.TextAlignment)new global::Xamarin.Forms.TextAlignmentConverter ().ConvertFromInvariantString ("Start");
+				firstBenefitLabel.TextColor = (global::Xamarin.Forms.Color)(Resource("CybenoDarkBlue"));
+				benefitLinesStack.Children.Add (firstBenefitLabel);
+				Label secondBenefitLabel;
+				global::Xamarin.Forms.Internals.NameScope.SetNameScope (secondBenefitLabel = new global::Xamarin.Forms.Label (), namescope);
+				secondBenefitLabel.SetBinding (global::Xamarin.Forms.Label.FormattedTextProperty, "SecondBenefitDescription");
+				secondBenefitLabel.HorizontalTextAlignment = (global::Xamarin.Forms.TextAlignment)new global::Xamarin.Forms.TextAlignmentConverter ().ConvertFromInvariantString ("Start");
+				secondBenefitLabel.TextColor = (global::Xamarin.Forms.Color)(Resource("CybenoDarkBlue"));
 				// The -14 top margin tightens the gap between the two benefit lines; with
-				// stackLayout3 at default spacing the second line would otherwise sit lower.
-				label4.SetValue (global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness (0, -14, 0, 0));
-				stackLayout3.Children.Add (label4);
-				stackLayout2.Children.Add (stackLayout3);
-				stackLayout1.Children.Add (stackLayout2);
-				StackLayout stackLayout4;
-				global::Xamarin.Forms.Internals.NameScope.SetNameScope (stackLayout4 = new global::Xamarin.Forms.StackLayout (), namescope);
-				stackLayout4.HorizontalOptions = global::Xamarin.Forms.LayoutOptions.FillAndExpand;
-				stackLayout4.SetValue (global::Xamarin.Forms.StackLayout.OrientationProperty, global::Xamarin.Forms.StackOrientation.Horizontal);
-				stackLayout4.SetValue (global::Xamarin.Forms.StackLayout.SpacingProperty, (double)8);
-				Grid grid1;
-				global::Xamarin.Forms.Internals.NameScope.SetNameScope (grid1 = new global::Xamarin.Forms.Grid (), namescope);
-				((global::Xamarin.Forms.Internals.INameScope)namescope).RegisterName ("gridView", grid1);
+				// benefitLinesStack at default spacing the second line would otherwise sit lower.
+				secondBenefitLabel.SetValue (global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness (0, -14, 0, 0));
+				benefitLinesStack.Children.Add (secondBenefitLabel);
+				benefitsStack.Children.Add (benefitLinesStack);
+				bodyStack.Children.Add (benefitsStack);
+				StackLayout benefitsImageRow;
+				global::Xamarin.Forms.Internals.NameScope.SetNameScope (benefitsImageRow = new global::Xamarin.Forms.StackLayout (), namescope);
+				benefitsImageRow.HorizontalOptions = global::Xamarin.Forms.LayoutOptions.FillAndExpand;
+				benefitsImageRow.SetValue (global::Xamarin.Forms.StackLayout.OrientationProperty, global::Xamarin.Forms.StackOrientation.Horizontal);
+				benefitsImageRow.SetValue (global::Xamarin.Forms.StackLayout.SpacingProperty, (double)8);
+				Grid benefitsImageGrid;
+				global::Xamarin.Forms.Internals.NameScope.SetNameScope (benefitsImageGrid = new global::Xamarin.Forms.Grid (), namescope);
+				((global::Xamarin.Forms.Internals.INameScope)namescope).RegisterName ("gridView", benefitsImageGrid);
 				// StyleId is only filled in when still null, so a value already set is kept and
 				// the registered name is just the fallback.
-				if (grid1.StyleId == null)
-					grid1.StyleId = "gridView";
-				grid1.VerticalOptions = global::Xamarin.Forms.LayoutOptions.Start;
-				grid1.HorizontalOptions = global::Xamarin.Forms.LayoutOptions.CenterAndExpand;
+				if (benefitsImageGrid.StyleId == null)
+					benefitsImageGrid.StyleId = "gridView";
+				benefitsImageGrid.VerticalOptions = global::Xamarin.Forms.LayoutOptions.Start;
+				benefitsImageGrid.HorizontalOptions = global::Xamarin.Forms.LayoutOptions.CenterAndExpand;
 				// Keeps the benefits area at least 150 high even while the bound image has not
 				// loaded yet, so the content below does not jump.
-				grid1.SetValue (global::Xamarin.Forms.VisualElement.MinimumHeightRequestProperty, (double)150);
-				Image image1;
-				global::Xamarin.Forms.Internals.NameScope.SetNameScope (image1 = new global::Xamarin.Forms.Image (), namescope);
-				((global::Xamarin.Forms.Internals.INameScope)namescope).RegisterName ("imageView", image1);
-				if (image1.StyleId == null)
-					image1.StyleId = "imageView";
-				image1.Style = (global::Xamarin.Forms.Style)(Resource("BenefitsStyle"));
+				benefitsImageGrid.SetValue (global::Xamarin.Forms.VisualElement.MinimumHeightRequestProperty, (double)150);
+				Image benefitsImage;
+				global::Xamarin.Forms.Internals.NameScope.SetNameScope (benefitsImage = new global::Xamarin.Forms.Image (), namescope);
+				((global::Xamarin.Forms.Internals.INameScope)namescope).RegisterName ("imageView", benefitsImage);
+				if (benefitsImage.StyleId == null)
+					benefitsImage.StyleId = "imageView";
+				benefitsImage.Style = (global::Xamarin.Forms.Style)(Resource("BenefitsStyle"));
 				// The fixed width of 208 is applied after the BenefitsStyle assignment; a width
 				// set by that style is replaced by this value.
-				image1.SetValue (global::Xamarin.Forms.VisualElement.WidthRequestProperty, (double)208);
-				image1.SetBinding (global::Xamarin.Forms.Image.SourceProperty, "Benefits");
-				grid1.Children.Add (image1);
-				stackLayout4.Children.Add (grid1);
-				stackLayout1.Children.Add (stackLayout4);
+				benefitsImage.SetValue (global::Xamarin.Forms.VisualElement.WidthRequestProperty, (double)208);
+				benefitsImage.SetBinding (global::Xamarin.Forms.Image.SourceProperty, "Benefits");
+				benefitsImageGrid.Children.Add (benefitsImage);
+				benefitsImageRow.Children.Add (benefitsImageGrid);
+				bodyStack.Children.Add (benefitsImageRow);
 				BoxView boxView;
 				global::Xamarin.Forms.Internals.NameScope.SetNameScope (boxView = new global::Xamarin.Forms.BoxView (), namescope);
 				boxView.Style = (global::Xamarin.Forms.Style)(Resource("Separator"));
-				stackLayout1.Children.Add (boxView);
-				StackLayout stackLayout5;
-				global::Xamarin.Forms.Internals.NameScope.SetNameScope (stackLayout5 = new global::Xamarin.Forms.StackLayout (), namescope);
-				stackLayout5.SetValue (global::Xamarin.Forms.StackLayout.OrientationProperty, global::Xamarin.Forms.StackOrientation.Horizontal);
-				stackLayout5.SetValue (global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness (0, 8, 0, 8));
-				stackLayout5.SetValue (global::Xamarin.Forms.View.HorizontalOptionsProperty, global::Xamarin.Forms.LayoutOptions.CenterAndExpand);
-				Label label5;
-				global::Xamarin.Forms.Internals.NameScope.SetNameScope (label5 = new global::Xamarin.Forms.Label (), namescope);
-				label5.Style = (global::Xamarin.Forms.Style)(Resource("PlanPrice"));
+				bodyStack.Children.Add (boxView);
+				StackLayout priceRow;
+				global::Xamarin.Forms.Internals.NameScope.SetNameScope (priceRow = new global::Xamarin.Forms.StackLayout (), namescope);
+				priceRow.SetValue (global::Xamarin.Forms.StackLayout.OrientationProperty, global::Xamarin.Forms.StackOrientation.Horizontal);
+				priceRow.SetValue (global::Xamarin.Forms.View.MarginProperty, new global::Xamarin.Forms.Thickness (0, 8, 0, 8));
+				priceRow.SetValue (global::Xamarin.Forms.View.HorizontalOptionsProperty, global::Xamarin.Forms.LayoutOptions.CenterAndExpand);
+				Label priceLabel;
+				global::Xamarin.Forms.Internals.NameScope.SetNameScope (priceLabel = new global::Xamarin.Forms.Label (), namescope);
+				priceLabel.Style = (global::Xamarin.Forms.Style)(Resource("PlanPrice"));
 				// The "money" converter runs first, then "${0}" puts a dollar sign in front of its
 				// result. For example, a converter output of 199.00 shows as $199.00. If the
 				// resource is missing or is not an IValueConverter, the "as" cast yields null and
 				// the raw Price is formatted instead.
-				label5.SetBinding (global::Xamarin.Forms.Label.TextProperty, new global::Xamarin.Forms.Binding ("Price", converter: Resource("money") as global::Xamarin.Forms.IValueConverter, stringFormat: "${0}"));
-				stackLayout5.Children.Add (label5);
-				Label label6;
-				global::Xamarin.Forms.Internals.NameScope.SetNameScope (label6 = new global::Xamarin.Forms.Label (), namescope);
+				priceLabel.SetBinding (global::Xamarin.Forms.Label.TextProperty, new global::Xamarin.Forms.Binding ("Price", converter: Resource("money") as global::Xamarin.Forms.IValueConverter, stringFormat: "${0}"));
+				priceRow.Children.Add (priceLabel);
+				Label taxesLabel;
+				global::Xamarin.Forms.Internals.NameScope.SetNameScope (taxesLabel = new global::Xamarin.Forms.Label (), namescope);
 				// This label gets no binding here, so its text comes only from the PlanTaxes
 				// style.
-				label6.Style = (global::Xamarin.Forms.Style)(Resource("PlanTaxes"));
-				stackLayout5.Children.Add (label6);
-				stackLayout1.Children.Add (stackLayout5);
+				taxesLabel.Style = (global::Xamarin.Forms.Style)(Resource("PlanTaxes"));
+				priceRow.Children.Add (taxesLabel);
+				bodyStack.Children.Add (priceRow);
 				RoundedButton roundedButton;
 				global::Xamarin.Forms.Internals.NameScope.SetNameScope (roundedButton = new RoundedButton (), namescope);
 				// The offer button's text and behavior come only from the Offer style; nothing is
 				// wired up in this method.
 				roundedButton.Style = (global::Xamarin.Forms.Style)(Resource("Offer"));
-				stackLayout1.Children.Add (roundedButton);
-				grid.Children.Add (stackLayout1);
+				bodyStack.Children.Add (roundedButton);
+				grid.Children.Add (bodyStack);
 				// The grid is added after the title label, so the card shows the title above the
 				// banner and body.
 				__templateRoot.Children.Add (grid);
