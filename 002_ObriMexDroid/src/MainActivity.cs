@@ -165,7 +165,7 @@ namespace ObriMex.Droid
                     });
                 }
 
-                IAppLinksService appLinksService = (IAppLinksService)DependencyContainer.Resolve<IAppLinksService>();
+                IAppLinksService appLinksService = DependencyContainer.Resolve<IAppLinksService>();
                 // The null-conditional skips navigation when no service resolves; the returned
                 // task is not awaited.
                 appLinksService?.NavigateAsync(Intent.Data.Host, parameters);

@@ -60,8 +60,8 @@ namespace ObriMex.Customizations
             // Selected value.
             foreach (var item in layouts)
             {
-                if ((object)item is SelectionBox)
-                    ((SelectionBox)(object)item).Selected = isSelected;
+                if (item is SelectionBox)
+                    ((SelectionBox)item).Selected = isSelected;
             }
         }
 

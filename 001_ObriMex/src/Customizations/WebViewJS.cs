@@ -175,8 +175,6 @@ namespace ObriMex.Customizations
             // current page.
             webview.Navigating += (object sender, WebNavigatingEventArgs e) =>
            {
-               var webViewSource = (UrlWebViewSource)webview.Source;
-
                //Show indicator while new page loads
                if (webview.IsVisible && !IgnoredUrls.Contains(e.Url))
                {

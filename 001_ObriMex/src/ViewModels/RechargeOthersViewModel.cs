@@ -114,8 +114,7 @@ namespace ObriMex.ViewModels
             // Failures loading suggestions are ignored and leave SuggestedPhones unset.
             await TryExecute(async () =>
             {
-                var suggestedPhones = new ObservableCollection<string>(await rechargeManager.GetOthersMobilePhones());
-                SuggestedPhones = suggestedPhones;
+                SuggestedPhones = new ObservableCollection<string>(await rechargeManager.GetOthersMobilePhones());
             }, null, null);
         }
 

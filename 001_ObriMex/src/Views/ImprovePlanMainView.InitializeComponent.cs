@@ -151,7 +151,7 @@ namespace ObriMex.Views {
                 parentValues = new object[] { firstPlanTemplate, resources, this },
                 root = this
             };
-            ((global::Xamarin.Forms.Internals.IDataTemplate)firstPlanTemplate).LoadTemplate = new Func<object>(firstPlanTemplateLoader.LoadDataTemplate);
+            ((global::Xamarin.Forms.Internals.IDataTemplate)firstPlanTemplate).LoadTemplate = firstPlanTemplateLoader.LoadDataTemplate;
             resources.Add("firstPlanTemplate", firstPlanTemplate);
 
             var benefitsStyle = new Style(typeof(Image));

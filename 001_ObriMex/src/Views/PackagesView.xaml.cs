@@ -19,9 +19,8 @@ namespace ObriMex.Views
                     HighlightedPackage.BindingContext = ((PackagesView) sender).BindingContext;
                 };
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                var message = e.Message;
             }
         }
     }

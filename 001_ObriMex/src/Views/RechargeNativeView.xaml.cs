@@ -220,8 +220,7 @@ namespace ObriMex.Views
             resources.Add("isNullOrEmpty", new IsNullOrEmptyConverter());
             resources.Add("greaterLengthBool", new GraterLengthToBoolConverter());
 
-            var optionTemplate = CreateRechargeOptionTemplate();
-            resources.Add("optionTemplate", optionTemplate);
+            resources.Add("optionTemplate", CreateRechargeOptionTemplate());
 
             ControlTemplate = (ControlTemplate)FindStaticResource("PageWithHeader");
 

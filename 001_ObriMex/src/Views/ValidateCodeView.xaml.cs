@@ -19,7 +19,6 @@ namespace ObriMex.Views
             }
             catch (Exception ex)
             {
-                string errorMssg = ex.Message;
                 Crashes.TrackError(ex);
             }
         }

@@ -71,7 +71,7 @@ namespace ObriMex.Droid.CustomRenderers
 
             if (color == new Color())
             {
-                color = actionButton.IsEnabled ? ((Button)actionButton).TextColor : actionButton.DisabledColor;
+                color = actionButton.IsEnabled ? actionButton.TextColor : actionButton.DisabledColor;
             }
 
             Control.SetTextColor(color.ToAndroid());
@@ -88,8 +88,8 @@ namespace ObriMex.Droid.CustomRenderers
             // add border
             var gradientDrawable = new GradientDrawable();
             gradientDrawable.SetShape(ShapeType.Rectangle);
-            gradientDrawable.SetCornerRadius(((Button)actionButton).CornerRadius);
-            gradientDrawable.SetStroke((int)((Button)actionButton).BorderWidth, borderColor.ToAndroid());
+            gradientDrawable.SetCornerRadius(actionButton.CornerRadius);
+            gradientDrawable.SetStroke((int)actionButton.BorderWidth, borderColor.ToAndroid());
             Control.Background = gradientDrawable;
         }
 

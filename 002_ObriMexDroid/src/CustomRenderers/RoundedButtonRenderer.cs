@@ -49,7 +49,7 @@ namespace ObriMex.Droid.CustomRenderers
             {
                 SetColors(rButton.StartColor, rButton.EndColor);
                 SetElevation(CustomElevation);
-                Control.SetTextColor(((Button)rButton).TextColor.ToAndroid());
+                Control.SetTextColor(rButton.TextColor.ToAndroid());
             }
             else
             {
@@ -82,7 +82,7 @@ namespace ObriMex.Droid.CustomRenderers
                 {
                     SetColors(rButton.StartColor, rButton.EndColor);
                     SetElevation(CustomElevation);
-                    Control.SetTextColor(((Button)rButton).TextColor.ToAndroid());
+                    Control.SetTextColor(rButton.TextColor.ToAndroid());
                 }
                 else
                 {

@@ -17,7 +17,7 @@ namespace ObriMex.Droid.PushNotifications
         // Otherwise it is dropped.
         public override void OnTokenRefresh()
         {
-            pushNotificationsTokenManager = (IPushNotificationsTokenManager)DependencyContainer.Resolve<IPushNotificationsTokenManager>();
+            pushNotificationsTokenManager = DependencyContainer.Resolve<IPushNotificationsTokenManager>();
             var refreshedToken = FirebaseInstanceId.Instance.Token;
             // Only the event is logged, never the token value.
             Log.Debug(TAG, "Refreshed token received");

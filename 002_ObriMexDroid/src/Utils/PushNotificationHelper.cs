@@ -58,7 +58,7 @@ namespace ObriMex.Droid.Utils
                     }
                     pushNotification = new PushNotification
                     {
-                        Id = (int)((long)(DateTime.Now.Ticks / 1000) % int.MaxValue),
+                        Id = (int)(DateTime.Now.Ticks / 1000 % int.MaxValue),
                         Title = title,
                         Body = body,
                         Badge = badge

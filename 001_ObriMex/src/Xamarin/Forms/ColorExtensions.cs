@@ -11,9 +11,7 @@ namespace Xamarin.Forms
             var blue = (int)(color.B * 255);
             var alpha = (int)(color.A * 255);
             // Alpha comes first, so opaque white is #FFFFFFFF.
-            var hex = $"#{alpha:X2}{red:X2}{green:X2}{blue:X2}";
-
-            return hex;
+            return $"#{alpha:X2}{red:X2}{green:X2}{blue:X2}";
         }
     }
 }
