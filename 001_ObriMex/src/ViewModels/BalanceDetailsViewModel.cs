@@ -99,20 +99,20 @@ namespace ObriMex.ViewModels
         /// Callback for updated balance data. A passed exception is rethrown so the error handler
         /// below handles it. Null data is treated as an error too.
         /// </summary>
-        private Task OnUpdate(Result<BalanceDetails> arg1, Exception arg2) => TryExecute(async () =>
+        private Task OnUpdate(Result<BalanceDetails> result, Exception exception) => TryExecute(async () =>
         {
-            if (arg2 != null)
-                throw arg2;
-            else if (arg1 != null && arg1.Data != null)
+            if (exception != null)
+                throw exception;
+            else if (result != null && result.Data != null)
             {
                 DataUnavailable = false;
-                FillWidgets(arg1.Data);
+                FillWidgets(result.Data);
                 IsBusy = false;
                 StopUpdatingIndicator = true;
             }
             else ManageStatusIndicatorsOnError();
         },
-        async arg => ManageStatusIndicatorsOnError());
+        async ex => ManageStatusIndicatorsOnError());
 
         /// <summary>
         /// The delay runs before choosing the outcome. With cached data the indicator just stops;

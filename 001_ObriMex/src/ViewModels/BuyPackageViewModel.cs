@@ -165,11 +165,11 @@ namespace ObriMex.ViewModels
             return TryExecuteBusy(async () => 
             {
                 // The analytics label marks highlighted packages, e.g. "Comprar Destacado [X]".
-                var subscription = Package.Highlighted ? " Destacado" : string.Empty;
+                var highlightedLabel = Package.Highlighted ? " Destacado" : string.Empty;
                 await analyticsService.TrackEventAsync<BuyPackageViewModel>(
                     this, 
                     UIAction.Click, 
-                    $"Comprar{subscription} [{Package.Name}]");
+                    $"Comprar{highlightedLabel} [{Package.Name}]");
 
                 await packagesManager.BuyPackageAsync(
                     authenticationManager.AuthenticatedUser.MobilePhone, 
@@ -189,11 +189,11 @@ namespace ObriMex.ViewModels
 
             return TryExecuteBusy(async () =>
             {
-                var subscription = Package.Highlighted ? " Destacado" : string.Empty;
+                var highlightedLabel = Package.Highlighted ? " Destacado" : string.Empty;
                 await analyticsService.TrackEventAsync<BuyPackageViewModel>(
                     this, 
                     UIAction.Click, 
-                    $"Comprar{subscription} [{Package.Name}]");
+                    $"Comprar{highlightedLabel} [{Package.Name}]");
 
                 var phone = authenticationManager.AuthenticatedUser.MobilePhone;
                 var activePackages = await packagesManager.GetActivePackagesAsync(phone);

@@ -150,9 +150,9 @@ namespace ObriMex.ViewModels
             {
                 // Each flag is true only for a service error with its configured code; any other
                 // error sets all three false.
-                PlanChangeInProgress = (ex is CybenoServiceException movEException) && (movEException.Error.Code == settings.ErrorCodes.ChangePlanInProgress);
-                NoSuggestions = (ex is CybenoServiceException movEException1) && (movEException1.Error.Code == settings.ErrorCodes.ChangePlanNoSuggestions);
-                PlanIdeal = (ex is CybenoServiceException movEException3) && (movEException3.Error.Code == settings.ErrorCodes.ChangePlanIdealPlan);
+                PlanChangeInProgress = (ex is CybenoServiceException inProgressError) && (inProgressError.Error.Code == settings.ErrorCodes.ChangePlanInProgress);
+                NoSuggestions = (ex is CybenoServiceException noSuggestionsError) && (noSuggestionsError.Error.Code == settings.ErrorCodes.ChangePlanNoSuggestions);
+                PlanIdeal = (ex is CybenoServiceException idealPlanError) && (idealPlanError.Error.Code == settings.ErrorCodes.ChangePlanIdealPlan);
 
 
 

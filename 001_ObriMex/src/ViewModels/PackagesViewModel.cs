@@ -225,12 +225,12 @@ namespace ObriMex.ViewModels
                     return;
                 }
 
-                var subscription = item.Highlighted ? " Destacado" : string.Empty;
+                var highlightedLabel = item.Highlighted ? " Destacado" : string.Empty;
 
                 // Analytics and navigation run concurrently, so a slow tracking call does not hold
                 // up opening the screen.
                 await Task.WhenAll(
-                    analyticsService.TrackEventAsync<PackagesViewModel>(this, UIAction.Click, $"Paquete{subscription} [{item.Name}]"),
+                    analyticsService.TrackEventAsync<PackagesViewModel>(this, UIAction.Click, $"Paquete{highlightedLabel} [{item.Name}]"),
                     navigationService.NavigateToAsync<BuyPackageViewModel>(item, isRoot: false)
                 );
             });

@@ -66,7 +66,7 @@ namespace ObriMex.ViewModels
         /// Callback for options delivered by the manager; any failure, including a passed
         /// exception, ends in ManageNotResultFromService.
         /// </summary>
-        protected override Task SetOptionsAsync<PostpaidRechargeOptions>(Result<PostpaidRechargeOptions> result, Exception exception)
+        protected override Task SetOptionsAsync<T>(Result<T> result, Exception exception)
         {
             return TryExecute(async () =>
             {

@@ -65,7 +65,7 @@ namespace ObriMex.ViewModels
         /// Callback for delivered options; a passed exception is rethrown so the error handler
         /// shows the no-result state.
         /// </summary>
-        protected override Task SetOptionsAsync<PrepaidRechargeOptions>(Result<PrepaidRechargeOptions> result, Exception exception)
+        protected override Task SetOptionsAsync<T>(Result<T> result, Exception exception)
         {
             return TryExecute(async () =>
             {

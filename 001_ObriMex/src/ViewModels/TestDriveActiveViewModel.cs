@@ -116,7 +116,7 @@ namespace ObriMex.ViewModels
                         {
                             data = result.Data;
                             Months = new ObservableCollection<TestDriveMonthViewModel>(result.Data.Select(
-                                    (data, index) =>
+                                    (item, index) =>
                                     {
                                         // Month index counts from the first of the activation
                                         // month, e.g. activation on 15 March gives 1 Mar, 1 Apr
@@ -127,7 +127,7 @@ namespace ObriMex.ViewModels
                                         var testDriveMonth = new TestDriveMonthViewModel
                                         {
                                             Index = index,
-                                            DataRaw = data?.Data * 1024,
+                                            DataRaw = item?.Data * 1024,
                                             Enabled = periodStartDate != null ? now >= periodStartDate : false,
                                             Selected =
                                                 (EndDate != null && now >= EndDate && index == 2)
