@@ -23,7 +23,7 @@ namespace ObriMex.Customizations
     public class BytesToDataUnitConverter : IValueConverter
     {
         const float bytesToMegaBytes = 1048576f;
-        const float bytesToKiloNegaBytes = 1024f;
+        const float megaBytesToGigaBytes = 1024f;
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var valueInBytes = System.Convert.ToSingle(value);
@@ -31,7 +31,7 @@ namespace ObriMex.Customizations
 
             // Switches to GB only above 1024 MB, so exactly 1 GiB (1073741824 bytes) still reads
             // "MB".
-            return valueInMegaBytes > bytesToKiloNegaBytes ? "GB" : "MB";
+            return valueInMegaBytes > megaBytesToGigaBytes ? "GB" : "MB";
         }
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) => throw new NotSupportedException();
     }
@@ -39,7 +39,7 @@ namespace ObriMex.Customizations
     public class BytesToGBytesConverter : IValueConverter
     {
         const float bytesToMegaBytes = 1048576f;
-        const float bytesToKiloNegaBytes = 1024f;
+        const float megaBytesToGigaBytes = 1024f;
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var valueInBytes = System.Convert.ToSingle(value);
@@ -47,7 +47,7 @@ namespace ObriMex.Customizations
             float valueInGigaBytes;
             // Anything under 1 MiB shows as 0, e.g. 524288 bytes gives 0 rather than 0.0005.
             if (valueInMegaBytes < 1) valueInGigaBytes = 0; // let's make the decimal point only present if Mb > 0
-            else valueInGigaBytes = valueInMegaBytes / bytesToKiloNegaBytes;
+            else valueInGigaBytes = valueInMegaBytes / megaBytesToGigaBytes;
 
             // Two decimals, e.g. 1610612736 bytes gives 1536 MB and then 1.5.
             return System.Convert.ToSingle(Math.Round(valueInGigaBytes, 2));
@@ -58,7 +58,7 @@ namespace ObriMex.Customizations
     public class BytesToReadableConverter : IValueConverter
     {
         const float bytesToMegaBytes = 1048576f;
-        const float bytesToKiloNegaBytes = 1024f;
+        const float megaBytesToGigaBytes = 1024f;
         public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
         {
             var valueInBytes = System.Convert.ToSingle(value);
@@ -67,8 +67,8 @@ namespace ObriMex.Customizations
             // Up to 1024 MB the value is floored, so 1.9 MB shows as 1; above that it is GB with
             // decimals kept.
             if (valueInMegaBytes < 1) readableValue = 0; // hide the decimal point if we haven't download at least 1 mb
-            else if (valueInMegaBytes <= bytesToKiloNegaBytes) readableValue = (float)Math.Floor(valueInMegaBytes);
-            else readableValue = valueInMegaBytes / bytesToKiloNegaBytes;
+            else if (valueInMegaBytes <= megaBytesToGigaBytes) readableValue = (float)Math.Floor(valueInMegaBytes);
+            else readableValue = valueInMegaBytes / megaBytesToGigaBytes;
 
             return new NumberToStringConverter().Convert(readableValue, targetType, parameter, culture);
         }

@@ -12,15 +12,15 @@ namespace ObriMex.Customizations
             float number = System.Convert.ToSingle(value);
 
             // Cloned so the culture passed by the binding is not modified.
-            var newCulture = (NumberFormatInfo)culture.NumberFormat.Clone();
-            newCulture.NumberGroupSeparator = this.GroupSeparator;
-            newCulture.NumberDecimalSeparator = this.DecimalSeparator;
+            var numberFormat = (NumberFormatInfo)culture.NumberFormat.Clone();
+            numberFormat.NumberGroupSeparator = this.GroupSeparator;
+            numberFormat.NumberDecimalSeparator = this.DecimalSeparator;
             // Whole numbers show no decimals. 1500 gives "1.500", 1500.5 gives "1.500,5".
-            newCulture.NumberDecimalDigits = number - Math.Floor(number) > 0
+            numberFormat.NumberDecimalDigits = number - Math.Floor(number) > 0
                 ? this.DecimalDigits
                 : 0;
 
-            return number.ToString("n", newCulture); 
+            return number.ToString("n", numberFormat); 
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

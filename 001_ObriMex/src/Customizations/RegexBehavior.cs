@@ -59,8 +59,8 @@ namespace ObriMex.Customizations
                 {
                     // The pattern is read on every change, so a new Pattern applies from the next
                     // edit. Without ^ and $ anchors, IsMatch accepts a match anywhere in the text.
-                    var regexMatch = new System.Text.RegularExpressions.Regex(this.Pattern);
-                    if (!regexMatch.IsMatch(text))
+                    var regex = new System.Text.RegularExpressions.Regex(this.Pattern);
+                    if (!regex.IsMatch(text))
                     {
                         // Only the last character is dropped. The new text raises this handler
                         // again, so trimming repeats one character at a time until the text

@@ -84,10 +84,10 @@ namespace ObriMex.Customizations
         private static void OnStepsChanged(BindableObject bindable, object oldValue, object newValue)
         {
             var stepper = bindable as Stepper;
-            var current = newValue as IEnumerable<string>;
+            var steps = newValue as IEnumerable<string>;
             // An empty or null step list sets Current to -1; otherwise playback restarts at the
             // first step.
-            stepper.Current = current?.Count() > 0 ? 0 : -1;
+            stepper.Current = steps?.Count() > 0 ? 0 : -1;
 
             // Called with -1 as the old value so that step 0 counts as a forward move and plays;
             // when Current was already 0, setting it again raises no change callback, so this call
@@ -141,8 +141,8 @@ namespace ObriMex.Customizations
                     // still created.
                     if (stepper.regularStyle != null && stepper.currentStyle != null)
                     {
-                        var l = new Label { Text = label, Style = (index == stepper.Current) ? stepper.currentStyle : stepper.regularStyle };
-                        stepper.LabelsGrid.Children.Add(l, index, 0);
+                        var captionLabel = new Label { Text = label, Style = (index == stepper.Current) ? stepper.currentStyle : stepper.regularStyle };
+                        stepper.LabelsGrid.Children.Add(captionLabel, index, 0);
                     }
                 });
             }

@@ -8,7 +8,7 @@ namespace ObriMex.Managers
     public class ApplicationManager : IApplicationManager
     {
         private IAuthenticationManager authenticationManager;
-        private IPushNotificationsMessagingManager pushNotificationsMessagingTokenManager;
+        private IPushNotificationsMessagingManager pushNotificationsMessagingManager;
         private INavigationService navigationService;
         private IApplicationService applicationService;
 
@@ -16,7 +16,7 @@ namespace ObriMex.Managers
         {
             this.authenticationManager = authenticationManager;
             this.navigationService = navigationService;
-            this.pushNotificationsMessagingTokenManager = pushNotificationsMessagingManager;
+            this.pushNotificationsMessagingManager = pushNotificationsMessagingManager;
             this.applicationService = applicationService;
         }
 
@@ -38,7 +38,7 @@ namespace ObriMex.Managers
 
                     if (pushNotification != null)
                     {
-                        await pushNotificationsMessagingTokenManager.HandlePushNotification(true, pushNotification);
+                        await pushNotificationsMessagingManager.HandlePushNotification(true, pushNotification);
                     }
                 }
             }).GetAwaiter().GetResult();

@@ -13,13 +13,13 @@ namespace ObriMex.Models
             steps = new List<Step>();
         }
 
-        public WelcomeTutorialSteps(IEnumerable<Step> bannersList)
+        public WelcomeTutorialSteps(IEnumerable<Step> stepsList)
         {
             steps = new List<Step>();
 
-            if (bannersList != null)
+            if (stepsList != null)
             {
-                bannersList.ForEach(opt => { steps.Add(opt); });
+                stepsList.ForEach(opt => { steps.Add(opt); });
             }
         }
 

@@ -38,7 +38,7 @@ namespace Xamarin.Forms
             return (TResult)view.GetProperty(propertyName).GetValue(view);
         }
 
-        public static void SetValue<TResult>(this View view, string propertyName, TResult value)
+        public static void SetValue<TValue>(this View view, string propertyName, TValue value)
         {
             view.GetProperty(propertyName).SetValue(view, value);
         }
