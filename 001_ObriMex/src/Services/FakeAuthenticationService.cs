@@ -79,7 +79,7 @@ namespace ObriMex.Services
                     HttpStatusCode.BadRequest,
                     new ResponseError
                     {
-                        StatusCode = 400
+                        StatusCode = (int)HttpStatusCode.BadRequest
                     });
             }
         }

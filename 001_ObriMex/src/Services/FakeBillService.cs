@@ -67,7 +67,7 @@ namespace ObriMex.Services
 
             //Error crítico
             if (mobilePhone == "090000006")
-                throw new CybenoServiceException(HttpStatusCode.InternalServerError, new ResponseError() { StatusCode = 500, Message = "Error crítico" });
+                throw new CybenoServiceException(HttpStatusCode.InternalServerError, new ResponseError() { StatusCode = (int)HttpStatusCode.InternalServerError, Message = "Error crítico" });
 
             return new BillData();
         }
@@ -122,7 +122,7 @@ namespace ObriMex.Services
 
             //Error crítico
             if (mobilePhone == "090000006")
-                throw new CybenoServiceException(HttpStatusCode.InternalServerError, new ResponseError() { StatusCode = 500, Message = "Error crítico" });
+                throw new CybenoServiceException(HttpStatusCode.InternalServerError, new ResponseError() { StatusCode = (int)HttpStatusCode.InternalServerError, Message = "Error crítico" });
 
             return Task.FromResult(false);
         }

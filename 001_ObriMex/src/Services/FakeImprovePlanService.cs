@@ -37,7 +37,7 @@ namespace ObriMex.Services
             var error = new ResponseError()
             {
                 Code = code,
-                StatusCode = 400,
+                StatusCode = (int)System.Net.HttpStatusCode.BadRequest,
                 Message = message
             };
 

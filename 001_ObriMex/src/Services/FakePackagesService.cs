@@ -21,7 +21,7 @@ namespace ObriMex.Services
             {
                 throw new CybenoServiceException(HttpStatusCode.InternalServerError, new ResponseError
                 {
-                    StatusCode = 500,
+                    StatusCode = (int)HttpStatusCode.InternalServerError,
                     Message = "Error crítico"
                 });
             }
@@ -37,7 +37,7 @@ namespace ObriMex.Services
             {
                 throw new CybenoServiceException(HttpStatusCode.InternalServerError, new ResponseError
                 {
-                    StatusCode = 500,
+                    StatusCode = (int)HttpStatusCode.InternalServerError,
                     Message = "Error crítico"
                 });
             }
@@ -97,7 +97,7 @@ namespace ObriMex.Services
             {
                 throw new CybenoServiceException(HttpStatusCode.InternalServerError, new ResponseError
                 {
-                    StatusCode = 500,
+                    StatusCode = (int)HttpStatusCode.InternalServerError,
                     Message = "Error crítico"
                 });
             }

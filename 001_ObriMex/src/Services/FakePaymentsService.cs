@@ -96,7 +96,7 @@ namespace ObriMex.Services
             {
                 throw new CybenoServiceException(HttpStatusCode.InternalServerError, new ResponseError
                 {
-                    StatusCode = 500,
+                    StatusCode = (int)HttpStatusCode.InternalServerError,
                     Message = "Error crítico"
                 });
             }
