@@ -1,4 +1,4 @@
-// Stands in for the Android head (002_ObriMexDroid/src/Utils, Services, PushNotifications): the
+// Stands in for the Android head (ObriMex.Droid/src/Utils, Services, PushNotifications): the
 // device services that the Android head implements with Android APIs, done with plain files,
 // the console and environment variables.
 using System;
@@ -11,7 +11,7 @@ using ObriMex.Utils;
 
 namespace ObriMex.Host
 {
-    /// <summary>Reads the app's assets (002_ObriMexDroid/Assets) as FileStorage reads the APK's.</summary>
+    /// <summary>Reads the app's assets (ObriMex.Droid/Assets) as FileStorage reads the APK's.</summary>
     public class FileStorage : IFileStorage
     {
         public static string AssetsFolder => assetsFolder ?? (assetsFolder = FindAssets());
@@ -24,7 +24,7 @@ namespace ObriMex.Host
             return Task.FromResult(content.Replace("\n", "").Replace("\t", ""));
         }
 
-        /// <summary>OBRIMEX_ASSETS, else 002_ObriMexDroid/Assets above the program, the current folder, or the repo it was built from.</summary>
+        /// <summary>OBRIMEX_ASSETS, else ObriMex.Droid/Assets above the program, the current folder, or the repo it was built from.</summary>
         private static string FindAssets()
         {
             var set = Environment.GetEnvironmentVariable("OBRIMEX_ASSETS");
@@ -34,7 +34,7 @@ namespace ObriMex.Host
             {
                 for (var dir = start == null ? null : new DirectoryInfo(start); dir != null; dir = dir.Parent)
                 {
-                    var assets = Path.Combine(dir.FullName, "002_ObriMexDroid", "Assets");
+                    var assets = Path.Combine(dir.FullName, "ObriMex.Droid", "Assets");
                     if (Directory.Exists(assets)) return assets;
                 }
             }

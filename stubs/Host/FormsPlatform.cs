@@ -1,4 +1,4 @@
-// Stands in for the Android head (002_ObriMexDroid): what Forms.Init(activity, bundle) gives
+// Stands in for the Android head (ObriMex.Droid): what Forms.Init(activity, bundle) gives
 // Xamarin.Forms core on a phone. The Android UI thread becomes a queue that the program pumps on
 // its own thread; platform services, device info and system resources are plain values.
 using System;

@@ -1,4 +1,4 @@
-// Stands in for the Android head (002_ObriMexDroid/src/MainActivity.cs, AndroidDependencyContainer.cs):
+// Stands in for the Android head (ObriMex.Droid/src/MainActivity.cs, AndroidDependencyContainer.cs):
 // starts the shared app as MainActivity.OnCreate does, hands it push notifications and app links
 // as MainActivity does, and sends it the Android lifecycle. Screen and touch are in Screen.cs.
 //
