@@ -26,8 +26,8 @@ namespace ObriMex.Customizations
             // attach time.
             if (bindable.GetProperty(FontSizeProperty) != null)
             {
-                OnPropertyChanged(bindable, new System.ComponentModel.PropertyChangedEventArgs(FontSizeProperty));
                 bindable.PropertyChanged += OnPropertyChanged;
+                OnPropertyChanged(bindable, new System.ComponentModel.PropertyChangedEventArgs(FontSizeProperty));
             }
         }
 
